@@ -1,0 +1,26 @@
+using System.Text.Json.Serialization;
+
+namespace RalleTia.Core.Protocol;
+
+/// <summary>
+/// Source-generated System.Text.Json context for the wire protocol.
+/// </summary>
+[JsonSourceGenerationOptions(
+    DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+    RespectNullableAnnotations = true,
+    NumberHandling = JsonNumberHandling.Strict,
+    PropertyNameCaseInsensitive = false,
+    MaxDepth = 16)]
+[JsonSerializable(typeof(AnnounceMessage))]
+[JsonSerializable(typeof(ChallengeMessage))]
+[JsonSerializable(typeof(ProofMessage))]
+[JsonSerializable(typeof(AcceptMessage))]
+[JsonSerializable(typeof(DenyMessage))]
+[JsonSerializable(typeof(SendRequestMessage))]
+[JsonSerializable(typeof(SendResponseMessage))]
+[JsonSerializable(typeof(FileHeaderMessage))]
+[JsonSerializable(typeof(FileAckMessage))]
+[JsonSerializable(typeof(DoneMessage))]
+[JsonSerializable(typeof(CancelMessage))]
+[JsonSerializable(typeof(ErrorMessage))]
+internal sealed partial class ProtocolJsonContext : JsonSerializerContext;

@@ -1,0 +1,27 @@
+using System.Text.Json.Serialization;
+
+namespace RalleTia.Core.Protocol;
+
+// Source-generated JSON context for the protocol messages. The enums they carry
+// (de)serialise through the LenientEnumConverter<T> declared on each enum type.
+[JsonSourceGenerationOptions(
+    DefaultIgnoreCondition = JsonIgnoreCondition.WhenWritingNull,
+    RespectNullableAnnotations = true,
+    NumberHandling = JsonNumberHandling.Strict,
+    PropertyNameCaseInsensitive = false,
+    MaxDepth = 16)]
+[JsonSerializable(typeof(AnnounceMessage))]
+[JsonSerializable(typeof(ChallengeMessage))]
+[JsonSerializable(typeof(ProofMessage))]
+[JsonSerializable(typeof(AcceptMessage))]
+[JsonSerializable(typeof(DenyMessage))]
+[JsonSerializable(typeof(SendRequestMessage))]
+[JsonSerializable(typeof(SendResponseMessage))]
+[JsonSerializable(typeof(FileHeaderMessage))]
+[JsonSerializable(typeof(FileAckMessage))]
+[JsonSerializable(typeof(DoneMessage))]
+[JsonSerializable(typeof(CancelMessage))]
+[JsonSerializable(typeof(ErrorMessage))]
+internal sealed partial class ProtocolJsonContext : JsonSerializerContext
+{
+}

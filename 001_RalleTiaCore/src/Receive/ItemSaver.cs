@@ -1,0 +1,64 @@
+using RalleTia.Core.Protocol;
+
+namespace RalleTia.Core.Receive;
+
+/// <summary>Saving one item to disk.</summary>
+public static class ItemSaver
+{
+    /// <summary>
+    /// Keeps the second file of a pair stored beside it, under the name it shares with the
+    /// primary file.
+    /// </summary>
+    internal static void WriteAlternate(string alternatePath, string primary, DateTime captureInstantUtc,
+        bool isPair)
+    {
+        var destination = Path.ChangeExtension(primary, Path.GetExtension(alternatePath));
+        // With the same extension the alternate would land on the primary itself, so nothing is
+        // written.
+        if (string.Equals(destination, primary, StringComparison.OrdinalIgnoreCase))
+            return;
+
+        if (File.Exists(destination))
+        {
+            // A file already beside a pair is kept. Otherwise the stale file is re-saved in
+            // place -- to a sibling name first, then a rename, so a failure never costs the
+            // file already there.
+            if (isPair)
+                return;
+            ReplaceSidecar(alternatePath, destination);
+        }
+        else
+        {
+            // Without overwrite, a file that appeared since the existence check is kept, not
+            // replaced.
+            try { File.Copy(alternatePath, destination); }
+            catch (Exception e) when (e is IOException or UnauthorizedAccessException)
+            {
+                // Another save can claim the name after the check above; only a partial copy of our own is removed.
+                if (!ImportManager.IsAlreadyExists(e)) ImportManager.DeletePartial(destination);
+                throw;
+            }
+        }
+        ImportManager.TrySetCreationTime(destination, captureInstantUtc);
+    }
+
+    /// <summary>Replaces a stale file in one step where the file system allows it.</summary>
+    private static void ReplaceSidecar(string alternatePath, string destination)
+    {
+        // The sibling sits in the same folder, so the rename stays on one volume and replaces the
+        // file in one step.
+        var replacement = destination + ".partial";
+        try
+        {
+            File.Copy(alternatePath, replacement, overwrite: true);
+            File.Move(replacement, destination, overwrite: true);
+        }
+        catch (Exception e) when (e is IOException or UnauthorizedAccessException)
+        {
+            ImportManager.DeletePartial(replacement);
+            throw;
+        }
+    }
+
+    public readonly record struct Outcome(FileStatus Status, string? Error, string? SavedPath);
+}
