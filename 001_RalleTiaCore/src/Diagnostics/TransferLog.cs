@@ -16,6 +16,8 @@ public static class TransferLog
 
     public static void Info(string category, string message) => Write("INFO", category, message);
 
+    public static void Warn(string category, string message) => Write("WARN", category, message);
+
     public static void Error(string category, string message) => Write("ERROR", category, message);
 
     public static void Debug(string category, string message) => Write("DEBUG", category, message);
