@@ -15,7 +15,7 @@ public interface ITransferConnection : IDisposable
     /// The optional callback is passed along with the frame; when it runs is up to the
     /// implementation.
     /// </summary>
-    ValueTask<Frame> ReadFrameAsync(CancellationToken cancellationToken, Action? onFrameDisposed = null);
+    ValueTask<Frame?> ReadFrameAsync(CancellationToken cancellationToken, Action? onFrameDisposed = null);
 
     void Send(ControlMessage message);
 

@@ -45,7 +45,7 @@ public sealed class StreamTransferConnection : ITransferConnection
 
     public string RemoteDescription { get; }
 
-    public ValueTask<Frame> ReadFrameAsync(CancellationToken cancellationToken, Action? onFrameDisposed = null) =>
+    public ValueTask<Frame?> ReadFrameAsync(CancellationToken cancellationToken, Action? onFrameDisposed = null) =>
         _reader.ReadAsync(cancellationToken, onFrameDisposed);
 
     /// <summary>Queues a control message; sending never waits on the network.</summary>
