@@ -108,8 +108,7 @@ public static class SendPlanner
             {
                 continue;
             }
-            // Any video that reaches here is unpaired, yet is still given the LivePhotoVideo kind.
-            var kind = MediaTypes.IsVideo(path) ? MediaKind.LivePhotoVideo : MediaKind.Still;
+            var kind = MediaTypes.IsVideo(path) ? MediaKind.Video : MediaKind.Image;
             AlternateRole? role = null;
             string? alternate = null;
             if (pairedMovieByImage.TryGetValue(path, out var movie))
@@ -149,7 +148,7 @@ public static class SendPlanner
         {
             return false;
         }
-        var duration = MediaMetadataReader.Read(movie, readAspectRatio: true).DurationSeconds;
+        var duration = MediaMetadataReader.Read(movie, isVideo: true).DurationSeconds;
         // An unknown duration does not block pairing; only a known one over 3.5 s does.
         return duration is null || duration <= LivePhotoMaxVideoSeconds;
     }
@@ -157,8 +156,8 @@ public static class SendPlanner
     /// <summary>A Live Photo whose clip has another shape than its still is not paired.</summary>
     public static bool AspectRatiosMatch(string image, string movie)
     {
-        var imageSize = MediaMetadataReader.Read(image, readAspectRatio: false);
-        var movieSize = MediaMetadataReader.Read(movie, readAspectRatio: true);
+        var imageSize = MediaMetadataReader.Read(image, isVideo: false);
+        var movieSize = MediaMetadataReader.Read(movie, isVideo: true);
         // Any missing or non-positive dimension refuses the pair rather than dividing by zero.
         if (imageSize.Width is not > 0 || imageSize.Height is not > 0 ||
             movieSize.Width is not > 0 || movieSize.Height is not > 0)

@@ -168,7 +168,7 @@ public sealed partial class SettingsViewModel : ObservableObject
             var styleValue = (FileNameStyle)StyleIndex;
             string name = styleValue switch
             {
-                FileNameStyle.DateTime => $"{capture.DateString} {capture.TimeString()}",
+                FileNameStyle.DateTime => $"{capture.DateString} {capture.TimeString(0)}",
                 FileNameStyle.Sequential => LiveSequentialPrefix + number,
                 FileNameStyle.Custom => NameTokens.Render(LiveFileNameTemplate, samples, number),
                 _ => "IMG_0001"
