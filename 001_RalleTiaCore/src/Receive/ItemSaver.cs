@@ -1,3 +1,4 @@
+using RalleTia.Core.Diagnostics;
 using RalleTia.Core.Protocol;
 
 namespace RalleTia.Core.Receive;
@@ -5,6 +6,41 @@ namespace RalleTia.Core.Receive;
 /// <summary>Saving one item to disk.</summary>
 public static class ItemSaver
 {
+    private const string Log = "transfer.save";
+
+    /// <summary>
+    /// Imports the received primary by the library's folder and name rules, then keeps its
+    /// alternate and XMP sidecar beside it under the same base name. A photo the library already
+    /// holds is Skipped; a save that throws fails the item with <paramref name="couldNotSaveText"/>.
+    /// </summary>
+    public static Outcome Save(ManifestItem item, string primaryPath, string? alternatePath,
+        ImportManager manager, bool structured, string? sourceDevice, string couldNotSaveText,
+        string? xmpPath = null)
+    {
+        try
+        {
+            // The sender's album arrangement is followed only when the sender asked for it.
+            var albumPath = structured ? item.AlbumPaths?.FirstOrDefault() : null;
+            var companion = alternatePath is null ? null : Path.GetExtension(alternatePath).TrimStart('.');
+            var result = manager.ImportFile(primaryPath, item.Kind, item.CreationDate ?? "", albumPath,
+                item.AssetIdentifier, sourceDevice, companion);
+            // A duplicate's copy gets the same: a pair's file already beside it is kept, a stale
+            // sidecar is replaced.
+            if (alternatePath is not null)
+                WriteAlternate(alternatePath, result.Path, result.CaptureInstantUtc, isPair: true);
+            if (xmpPath is not null)
+                WriteAlternate(xmpPath, result.Path, result.CaptureInstantUtc, isPair: false);
+            var status = result.Outcome == ImportOutcome.Duplicate ? FileStatus.Skipped : FileStatus.Saved;
+            TransferLog.Info(Log, $"item {item.Index} {status}: {result.Path}");
+            return new Outcome(status, null, result.Path);
+        }
+        catch (Exception e)
+        {
+            TransferLog.Error(Log, $"item {item.Index} not saved: {e.Message}");
+            return new Outcome(FileStatus.Failed, couldNotSaveText, null);
+        }
+    }
+
     /// <summary>
     /// Keeps the second file of a pair stored beside it, under the name it shares with the
     /// primary file.
