@@ -1,3 +1,4 @@
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using RalleTia.Core.Diagnostics;
 using RalleTia.Core.Net;
@@ -116,9 +117,10 @@ public sealed partial class DnsSdAdvertiser : IServiceAdvertiser
       throw new OperationCanceledException(registering.Token);
     }
 
+    string? name;
     try
     {
-      (status, string? name) = await registration.Registered.WaitAsync(
+      (status, name) = await registration.Registered.WaitAsync(
         RegisterTimeout, registering.Token).ConfigureAwait(false);
     }
     catch (Exception ex) when (ex is TimeoutException or OperationCanceledException)
@@ -348,18 +350,19 @@ public sealed partial class DnsSdAdvertiser : IServiceAdvertiser
     }
 
     /// <summary>
-    /// Deregistering when another live registration carries the same service name,
-    /// otherwise Done.
+    /// Done when another live registration carries the same service name, otherwise
+    /// Deregistering.
     /// </summary>
     private Step TakeDown()
     {
-      // Deregistration is only sent when another live registration carries the same service name.
-      // Otherwise the registration is treated as finished without a native call.
+      // Deregistration is not sent when another live registration carries the same service name,
+      // since it would take that one down too; the registration is then treated as finished
+      // without a native call.
       var takenOver = Table.Values.Any(other =>
         other != this && !other._withdrawn && other._step <= Step.Registered
         && string.Equals(other._serviceName, _serviceName, StringComparison.OrdinalIgnoreCase));
 
-      return takenOver ? Step.Deregistering : Step.Done;
+      return takenOver ? Step.Done : Step.Deregistering;
     }
 
     private unsafe void Deregister()

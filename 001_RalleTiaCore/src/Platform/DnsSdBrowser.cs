@@ -324,7 +324,7 @@ public sealed partial class DnsSdBrowser : IServiceBrowser
 
             _ = Task.Delay(ReleaseDelay).ContinueWith(_ =>
             {
-                Operations.TryRemove(operation.Id, out _);
+                Operations.TryRemove(operation.Id, out var _);
                 operation.Timeout?.Dispose();
                 FreeNative(operation);
             }, TaskScheduler.Default);

@@ -1,0 +1,104 @@
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using RalleTia.Core.Identity;
+using RalleTia.Core.Net;
+using RalleTia.Core.Platform;
+using RalleTia.Core.Protocol;
+
+namespace RalleTia.Core.Tests;
+
+/// <summary>
+/// Advertising and browsing through the real classes over dnsapi: here the stand-in of
+/// stubs/dnsapi, over a folder of this test run only.
+/// </summary>
+public sealed class DiscoveryTests : IClassFixture<DiscoveryTests.StubFolder>
+{
+    public sealed class StubFolder : IDisposable
+    {
+        private readonly string _path = Path.Combine(Path.GetTempPath(), "dnsapi-" + Guid.NewGuid().ToString("N"));
+
+        public StubFolder()
+        {
+            Directory.CreateDirectory(_path);
+            // The stand-in reads the native environment, which Environment.SetEnvironmentVariable
+            // leaves alone.
+            if (!OperatingSystem.IsWindows())
+                setenv("DNSAPI_STUB_DIR", _path, 1);
+        }
+
+        public void Dispose() => Directory.Delete(_path, recursive: true);
+
+        [DllImport("libc")]
+        private static extern int setenv(string name, string value, int overwrite);
+    }
+
+    [Fact]
+    public async Task AdvertisedDeviceIsListedByOtherDevicesUntilUnregistered()
+    {
+        using var other = Identity("other-id", "Other PC", DeviceForm.Laptop);
+        using var self = Identity("self-id", "This PC", DeviceForm.Tower);
+        using var otherAdvertiser = new DnsSdAdvertiser();
+        using var selfAdvertiser = new DnsSdAdvertiser();
+        await otherAdvertiser.RegisterAsync(other.Name, 5001, DiscoveryRecords.Txt(other), default);
+        await selfAdvertiser.RegisterAsync(self.Name, 5002, DiscoveryRecords.Txt(self), default);
+
+        using var browser = new DnsSdBrowser();
+        IReadOnlyList<DiscoveredDevice> listed = [];
+        browser.DevicesChanged += (_, devices) => listed = devices;
+        browser.Start(self.DeviceId);
+
+        var device = Assert.Single(await Until(() => listed, devices => devices.Count > 0));
+        Assert.Equal(("other-id", "Other PC", other.Fingerprint, DeviceForm.Laptop, 5001, true),
+            (device.DeviceId, device.Name, device.Fingerprint, device.Form, device.Port, device.IsCompatible));
+        Assert.Contains(IPAddress.Loopback, device.Addresses);
+
+        // The browser's own device is never listed, so the list empties once the other one goes.
+        otherAdvertiser.Unregister();
+        await Until(() => listed, devices => devices.Count == 0);
+    }
+
+    [Fact]
+    public async Task TakenNameIsRegisteredWithANumber()
+    {
+        using var first = new DnsSdAdvertiser("_taken._tcp");
+        using var second = new DnsSdAdvertiser("_taken._tcp");
+        var txt = new Dictionary<string, string> { ["id"] = "x" };
+
+        await first.RegisterAsync("Name", 5003, txt, default);
+        await second.RegisterAsync("Name", 5004, txt, default);
+
+        Assert.Equal(("Name", "Name (2)"), (first.RegisteredName, second.RegisteredName));
+    }
+
+    [Fact]
+    public async Task LegacyWatcherReportsLegacyNames()
+    {
+        using var phone = new DnsSdAdvertiser("_com_brirerel_NorroVan._tcp");
+        using var pc = new DnsSdAdvertiser("_com_brirerel_NorroVan._tcp");
+        await phone.RegisterAsync("john's iphone", 5005, new Dictionary<string, string>(), default);
+        await pc.RegisterAsync("wpc_abc", 5006, new Dictionary<string, string>(), default);
+
+        using var watcher = new DnsSdLegacyPeerWatcher();
+        IReadOnlyList<string> names = [];
+        watcher.PeersChanged += (_, peers) => names = peers;
+        watcher.Start();
+
+        Assert.Equal(new[] { "ABC", "John's iPhone" }, await Until(() => names, peers => peers.Count == 2));
+    }
+
+    private static LocalIdentity Identity(string id, string name, DeviceForm form) =>
+        new(id, name, "Windows 11", ECDsa.Create(ECCurve.NamedCurves.nistP256)) { Form = form };
+
+    /// <summary>The latest list once it satisfies <paramref name="done"/>; fails after ten seconds.</summary>
+    private static async Task<IReadOnlyList<T>> Until<T>(Func<IReadOnlyList<T>> latest, Func<IReadOnlyList<T>, bool> done)
+    {
+        var deadline = DateTime.UtcNow + TimeSpan.FromSeconds(10);
+        while (!done(latest()))
+        {
+            Assert.True(DateTime.UtcNow < deadline, "timed out");
+            await Task.Delay(20);
+        }
+        return latest();
+    }
+}
