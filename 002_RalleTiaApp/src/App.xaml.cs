@@ -129,10 +129,10 @@ public partial class App : Application
         public IReceiverHost? Target { get; set; }
         public void SessionBegan(ReceiverSession session) => Target?.SessionBegan(session);
         /// <summary>
-        /// A null target gives Declined, which is the only answer before start-up finishes.
+        /// A null target gives Deny, which is the only answer before start-up finishes.
         /// </summary>
         public Task<IncomingDecision> AskAsync(IncomingRequest request, CancellationToken cancellationToken) =>
-            Target?.AskAsync(request, cancellationToken) ?? Task.FromResult(IncomingDecision.Declined);
+            Target?.AskAsync(request, cancellationToken) ?? Task.FromResult(IncomingDecision.Deny);
         public Task<ImportManager?> PrepareImportAsync(ReceiverSession session, CancellationToken cancellationToken) =>
             Target?.PrepareImportAsync(session, cancellationToken) ?? Task.FromResult<ImportManager?>(null);
     }

@@ -28,20 +28,20 @@ public static class Glyphs
         var known = DeviceForms.Known(form);
         return type switch
         {
-            DeviceType.Computer => known switch
+            DeviceType.Mac => known switch
             {
-                DeviceForm.Mac => new DeviceGlyph(DeviceDesktopMac, DeviceShape.Glyph),
-                DeviceForm.MacStudio => new DeviceGlyph(DeviceDesktopTower, DeviceShape.MacStudio),
-                DeviceForm.MacMini => new DeviceGlyph(DeviceDesktopTower, DeviceShape.MacMini),
-                DeviceForm.Windows => new DeviceGlyph(DeviceDesktopTower, DeviceShape.Glyph),
+                DeviceForm.Desktop => new DeviceGlyph(DeviceDesktopMac, DeviceShape.Glyph),
+                DeviceForm.Studio => new DeviceGlyph(DeviceDesktopTower, DeviceShape.MacStudio),
+                DeviceForm.Mini => new DeviceGlyph(DeviceDesktopTower, DeviceShape.MacMini),
+                DeviceForm.Tower => new DeviceGlyph(DeviceDesktopTower, DeviceShape.Glyph),
                 _ => new DeviceGlyph(DeviceLaptop, DeviceShape.Glyph),
             },
             DeviceType.Phone => new DeviceGlyph(DevicePhone, DeviceShape.Glyph),
-            DeviceType.Tablet => new DeviceGlyph(DeviceTablet, DeviceShape.Glyph),
-            DeviceType.Desktop => known switch
+            DeviceType.Pad => new DeviceGlyph(DeviceTablet, DeviceShape.Glyph),
+            DeviceType.Win => known switch
             {
-                DeviceForm.LaptopFormFactor => new DeviceGlyph(DeviceLaptop, DeviceShape.Glyph),
-                DeviceForm.Windows => new DeviceGlyph(DeviceDesktopTower, DeviceShape.Glyph),
+                DeviceForm.Laptop => new DeviceGlyph(DeviceLaptop, DeviceShape.Glyph),
+                DeviceForm.Tower => new DeviceGlyph(DeviceDesktopTower, DeviceShape.Glyph),
                 _ => new DeviceGlyph(DeviceDesktop, DeviceShape.Glyph),
             },
             _ => new DeviceGlyph(DevicePhoneLaptop, DeviceShape.Glyph),

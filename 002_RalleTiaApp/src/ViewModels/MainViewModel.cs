@@ -113,7 +113,7 @@ public sealed partial class MainViewModel : ObservableObject, IReceiverHost
     public string LocalName { get; }
     public string LocalCode { get; }
 
-    public DeviceGlyph LocalGlyph => Glyphs.ForDevice(DeviceType.Windows, _service.Identity.Form);
+    public DeviceGlyph LocalGlyph => Glyphs.ForDevice(DeviceType.Win, _service.Identity.Form);
 
     [ObservableProperty]
     public partial bool IsListening { get; set; }
@@ -480,7 +480,7 @@ public sealed partial class MainViewModel : ObservableObject, IReceiverHost
         OnUiAsync(async () =>
         {
             // With no UI to ask, incoming requests are declined rather than left waiting.
-            if (Interaction is null) { return IncomingDecision.Declined; }
+            if (Interaction is null) { return IncomingDecision.Deny; }
             Interaction.BringToFront(true);
             return await Interaction.AskIncomingAsync(request, cancellationToken);
         });
@@ -567,14 +567,14 @@ public sealed partial class MainViewModel : ObservableObject, IReceiverHost
         RefreshSendAvailability();
 
         // A decline without a reason has nothing to read, so its panel goes.
-        if (snapshot.Phase is SessionPhase.Declined && snapshot.DenialReason is null
+        if (snapshot.Phase is SessionPhase.Denied && snapshot.DenialReason is null
             && ReferenceEquals(ReceiveSession, viewModel))
         {
             ReceiveSession = null;
             return;
         }
 
-        if (snapshot.Phase is not SessionPhase.Done) { return; }
+        if (snapshot.Phase is not SessionPhase.Completed) { return; }
 
         var kinds = SessionViewModel.KindsText(snapshot.ImageCount, snapshot.VideoCount);
         // The body falls back in order: the saved kinds, then a count of failures, then a note
@@ -852,7 +852,7 @@ public sealed partial class MainViewModel : ObservableObject, IReceiverHost
         // Done keeps the panel until it is cleared, like the receive side; a failure keeps it
         // so the reason can be read.
         var snapshot = viewModel.Session.Snapshot;
-        if (snapshot.Phase is SessionPhase.Done)
+        if (snapshot.Phase is SessionPhase.Completed)
         {
             // Only a finished send from the staged list clears it. A failed or cancelled one keeps
             // the files so they can be sent again.

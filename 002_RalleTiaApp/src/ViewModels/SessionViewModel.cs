@@ -117,7 +117,7 @@ public sealed partial class SessionViewModel : ObservableObject
     private static string ItemFailureText(ItemFailure failure) => failure.Kind switch
     {
         ItemFailureKind.Unreadable => Strings.Get("ItemFailureUnreadable"),
-        ItemFailureKind.VanishedSinceStart => Strings.Get("ItemFailureBeingWritten"),
+        ItemFailureKind.BeingWritten => Strings.Get("ItemFailureBeingWritten"),
         ItemFailureKind.CompanionUnreadable => Strings.Get("ItemFailureCompanionUnreadable"),
         ItemFailureKind.TooLarge => Strings.Get("FailureTooLarge"),
         _ => failure.Detail ?? "",
@@ -233,15 +233,15 @@ public sealed partial class SessionViewModel : ObservableObject
 
     private static string? FailureText(SessionSnapshot s) => s.Failure switch
     {
-        FailureKind.Unexpected => Strings.Get("FailureUnexpected"),
-        FailureKind.Timeout => Strings.Get("FailureStoppedResponding"),
-        FailureKind.Identification => Strings.Get("FailureIdentity"),
+        FailureKind.ProtocolViolation => Strings.Get("FailureUnexpected"),
+        FailureKind.StoppedResponding => Strings.Get("FailureStoppedResponding"),
+        FailureKind.CouldNotProveIdentity => Strings.Get("FailureIdentity"),
         FailureKind.IdentityMismatch => Strings.Get("FailureIdentityMismatch"),
         FailureKind.ConnectionLost => Strings.Get("FailureConnectionLost"),
         FailureKind.CouldNotConnect => Strings.Get("FailureCouldNotConnect"),
-        FailureKind.NoDiskSpace => Strings.Get("FailureNoSpace"),
+        FailureKind.NotEnoughSpace => Strings.Get("FailureNoSpace"),
         FailureKind.FileUnreadable => Strings.Get("FailureFileUnreadable"),
-        FailureKind.SourceChanged => Strings.Get("FailureFileChanged"),
+        FailureKind.FileChanged => Strings.Get("FailureFileChanged"),
         _ => s.FailureDetail
     };
 

@@ -63,7 +63,7 @@ public sealed partial class SettingsViewModel : ObservableObject
     /// still being typed.
     /// </summary>
     public bool UsesSequence => IsSequentialStyle || (IsCustomStyle && NameTokens.UsesSequence(LiveFileNameTemplate));
-    public bool CanApplyToAlbums => StyleIndex != (int)FileNameStyle.Original;
+    public bool CanApplyToAlbums => StyleIndex != (int)FileNameStyle.Filename;
     [ObservableProperty, NotifyPropertyChangedFor(nameof(UsesSequence), nameof(ExampleText))]
     private string fileNameTemplate = "";
     [ObservableProperty, NotifyPropertyChangedFor(nameof(ExampleText))]
@@ -168,7 +168,7 @@ public sealed partial class SettingsViewModel : ObservableObject
             var styleValue = (FileNameStyle)StyleIndex;
             string name = styleValue switch
             {
-                FileNameStyle.DateTime => $"{capture.DateString} {capture.TimeString()}",
+                FileNameStyle.DateTime => $"{capture.DateString} {capture.TimeString(0)}",
                 FileNameStyle.Sequential => LiveSequentialPrefix + number,
                 FileNameStyle.Custom => NameTokens.Render(LiveFileNameTemplate, samples, number),
                 _ => "IMG_0001"
