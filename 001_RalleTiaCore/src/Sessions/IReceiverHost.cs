@@ -15,5 +15,5 @@ public interface IReceiverHost
     /// Runs only once the session is going ahead and supplies the manager that saves incoming
     /// files.
     /// </summary>
-    Task<ImportManager> PrepareImportAsync(ReceiverSession session, CancellationToken cancellationToken);
+    Task<ImportManager?> PrepareImportAsync(ReceiverSession session, CancellationToken cancellationToken);
 }

@@ -194,7 +194,7 @@ public sealed partial class ReceiverSession : TransferSession {
 
     private byte[] Transcript(Handshake.Role signer) => Handshake.Transcript(
         signer, senderNonce: _senderNonce, receiverNonce: _localNonce,
-        senderPublicKey: _senderKey, receiverPublicKey: _identity.PublicKey);
+        senderKey: _senderKey, receiverKey: _identity.PublicKey);
 
     private void Respond(IncomingDecision decision, IncomingRequest? request) {
         // A late prompt answer, an auto-decline after a cancel, or a second answer is ignored once

@@ -17,8 +17,8 @@ public sealed record SessionSnapshot
     public required SessionRole Role { get; init; }
 
     /// <summary>
-    /// Drives IsActive and IsWaitingOnPeer. Complete, Cancelled, NegotiationFailed and Denied all
-    /// count as ended, and Browsing and Negotiating count as waiting on the other device.
+    /// Drives IsActive and IsWaitingOnPeer. Completed, Cancelled, Failed and Denied all count as
+    /// ended, and Connecting and AwaitingApproval count as waiting on the other device.
     /// </summary>
     public SessionPhase Phase { get; init; }
 
@@ -78,7 +78,7 @@ public sealed record SessionSnapshot
     /// </summary>
     public IReadOnlyList<ItemFailure> Failures { get; init; } = [];
 
-    /// <summary>Why the handshake failed outright. FailureKind.None unless Phase is NegotiationFailed.</summary>
+    /// <summary>Why the handshake failed outright. FailureKind.None unless Phase is Failed.</summary>
     public FailureKind Failure { get; init; }
 
     /// <summary>
@@ -91,17 +91,17 @@ public sealed record SessionSnapshot
     public string? DenialReason { get; init; }
 
     /// <summary>True until the whole session has ended, however it ended.</summary>
-    public bool IsActive => Phase is not (SessionPhase.Complete or SessionPhase.Cancelled
-        or SessionPhase.NegotiationFailed or SessionPhase.Denied);
+    public bool IsActive => Phase is not (SessionPhase.Completed or SessionPhase.Cancelled
+        or SessionPhase.Failed or SessionPhase.Denied);
 
     /// <summary>True while the ball is in the other device's court, so "waiting for the other
     /// device" is the one sensible thing to show.</summary>
-    public bool IsWaitingOnPeer => Phase is SessionPhase.Browsing or SessionPhase.Negotiating;
+    public bool IsWaitingOnPeer => Phase is SessionPhase.Connecting or SessionPhase.AwaitingApproval;
 }
 
 /// <param name="Index">The item's position in the batch it was decided in.</param>
 /// <param name="FileName">As the sender offered it in its manifest.</param>
-/// <param name="Path">The sender's album path, for context.</param>
+/// <param name="Path">The sender's own path of the item's file, so its list can show the file.</param>
 /// <param name="Detail">Optional diagnostic detail about the failure.</param>
 public sealed record ItemFailure(int Index, string FileName, string Path, ItemFailureKind Kind,
     string? Detail = null);
