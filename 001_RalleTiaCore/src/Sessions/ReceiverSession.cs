@@ -344,7 +344,7 @@ public sealed partial class ReceiverSession : TransferSession {
                 var (sink, offset, count) = slices[i];
                 var bytes = payload.Slice(offset, count);
                 if (i < slices.Count - 1)
-                    sink?.Write(bytes.ToArray());
+                    sink?.Write(bytes.ToArray(), owner: null);
                 else if (sink is not null)
                     sink.Write(bytes, owner: frame);
                 else
