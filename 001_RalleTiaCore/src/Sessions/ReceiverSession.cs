@@ -194,7 +194,7 @@ public sealed partial class ReceiverSession : TransferSession {
 
     private byte[] Transcript(Handshake.Role signer) => Handshake.Transcript(
         signer, senderNonce: _senderNonce, receiverNonce: _localNonce,
-        senderPublicKey: _senderKey, receiverPublicKey: _identity.PublicKey);
+        senderKey: _senderKey, receiverKey: _identity.PublicKey);
 
     private void Respond(IncomingDecision decision, IncomingRequest? request) {
         // A late prompt answer, an auto-decline after a cancel, or a second answer is ignored once
@@ -344,7 +344,7 @@ public sealed partial class ReceiverSession : TransferSession {
                 var (sink, offset, count) = slices[i];
                 var bytes = payload.Slice(offset, count);
                 if (i < slices.Count - 1)
-                    sink?.Write(bytes.ToArray());
+                    sink?.Write(bytes.ToArray(), owner: null);
                 else if (sink is not null)
                     sink.Write(bytes, owner: frame);
                 else
