@@ -97,7 +97,7 @@ static async Task Follow(TransferSession session)
     };
     await session.Completion;
     var end = session.Snapshot;
-    Console.WriteLine($"{end.Phase} {end.Failure} {end.DenialReason}".TrimEnd()
+    Console.WriteLine($"{end.Phase}{(end.Failure == FailureKind.None ? "" : $" ({end.Failure})")}{(end.DenialReason is null ? "" : $" ({end.DenialReason})")}"
         + $": saved {end.SavedCount}, skipped {end.SkippedCount}, failed {end.FailedCount} ({end.ImageCount} photos, {end.VideoCount} videos)"
         + (end.SaveFolder is null ? "" : $" in {end.SaveFolder}"));
     foreach (var failure in end.Failures)
