@@ -5,6 +5,8 @@ using RalleTia.Core.Identity;
 using RalleTia.Core.Net;
 using RalleTia.Core.Platform;
 using RalleTia.Core.Protocol;
+using RalleTia.Core.Receive;
+using RalleTia.Core.Sessions;
 
 namespace RalleTia.Core.Tests;
 
@@ -85,6 +87,35 @@ public sealed class DiscoveryTests : IClassFixture<DiscoveryTests.StubFolder>
         watcher.Start();
 
         Assert.Equal(new[] { "ABC", "John's iPhone" }, await Until(() => names, peers => peers.Count == 2));
+    }
+
+    [Fact]
+    public async Task AListeningServiceIsFoundByAnotherOnesBrowsingUntilItStops()
+    {
+        using var folder = new TestFolder();
+        using var receiver = Service(Identity("receiver-id", "Receiver", DeviceForm.Desktop), folder);
+        using var sender = Service(Identity("sender-id", "Sender", DeviceForm.Laptop), folder);
+        IReadOnlyList<DiscoveredDevice> listed = [];
+        sender.DevicesChanged += (_, devices) => listed = devices;
+        sender.StartBrowsing();
+
+        await receiver.StartListeningAsync();
+        var device = Assert.Single(await Until(() => listed, devices => devices.Count > 0));
+        Assert.Equal(("receiver-id", receiver.Identity.Fingerprint), (device.DeviceId, device.Fingerprint));
+
+        receiver.StopListening();
+        await Until(() => listed, devices => devices.Count == 0);
+    }
+
+    private static TransferService Service(LocalIdentity identity, TestFolder folder) =>
+        new(identity, new TrustStore(folder.File(identity.DeviceId + ".json")), new NoHost(),
+            () => new DnsSdAdvertiser(), new DnsSdBrowser());
+
+    private sealed class NoHost : IReceiverHost
+    {
+        public void SessionBegan(ReceiverSession session) { }
+        public Task<IncomingDecision> AskAsync(IncomingRequest request, CancellationToken cancellationToken) => Task.FromResult(IncomingDecision.Deny);
+        public Task<ImportManager?> PrepareImportAsync(ReceiverSession session, CancellationToken cancellationToken) => Task.FromResult<ImportManager?>(null);
     }
 
     private static LocalIdentity Identity(string id, string name, DeviceForm form) =>
