@@ -416,16 +416,7 @@ public sealed partial class ReceiverSession : TransferSession {
 
     private void Count(ManifestItem item, FileStatus status) {
         Update(s => {
-            var counted = s with { CompletedCount = s.CompletedCount + 1 };
-            // A status that is neither Saved nor Failed is counted as skipped.
-            counted = status switch {
-                FileStatus.Saved when item.Kind == MediaKind.Video =>
-                    counted with { SavedCount = s.SavedCount + 1, VideoCount = s.VideoCount + 1 },
-                FileStatus.Saved =>
-                    counted with { SavedCount = s.SavedCount + 1, ImageCount = s.ImageCount + 1 },
-                FileStatus.Failed => counted with { FailedCount = s.FailedCount + 1 },
-                _ => counted with { SkippedCount = s.SkippedCount + 1 },
-            };
+            var counted = Counted(s, item.Kind, status);
             return counted with {
                 Progress = Math.Min(1.0, (double)counted.CompletedCount / Math.Max(counted.TotalCount, 1)),
             };

@@ -365,18 +365,7 @@ public sealed class SenderSession : TransferSession {
             _failures.Add(new ItemFailure(_index, Path.GetFileName(item.Primary), item.Primary,
                 _itemFailure ?? ItemFailureKind.Receiver, ack.Error));
         }
-        Update(s => {
-            var counted = s with { CompletedCount = s.CompletedCount + 1 };
-            // A status that is neither Saved nor Failed is counted as skipped, as the receiver does.
-            return ack.Status switch {
-                FileStatus.Saved when item.Kind == MediaKind.Video =>
-                    counted with { SavedCount = s.SavedCount + 1, VideoCount = s.VideoCount + 1 },
-                FileStatus.Saved =>
-                    counted with { SavedCount = s.SavedCount + 1, ImageCount = s.ImageCount + 1 },
-                FileStatus.Failed => counted with { FailedCount = s.FailedCount + 1 },
-                _ => counted with { SkippedCount = s.SkippedCount + 1 },
-            };
-        });
+        Update(s => Counted(s, item.Kind, ack.Status));
         _index++;
         SendNextItem();
     }

@@ -538,6 +538,21 @@ public abstract class TransferSession
 
     protected abstract void OnDeadline();
 
+    /// <summary>One more item done, counted by its outcome; both sides count alike.</summary>
+    protected static SessionSnapshot Counted(SessionSnapshot s, MediaKind kind, FileStatus status)
+    {
+        var counted = s with { CompletedCount = s.CompletedCount + 1 };
+        // A status that is neither Saved nor Failed is counted as skipped.
+        return status switch {
+            FileStatus.Saved when kind == MediaKind.Video =>
+                counted with { SavedCount = s.SavedCount + 1, VideoCount = s.VideoCount + 1 },
+            FileStatus.Saved =>
+                counted with { SavedCount = s.SavedCount + 1, ImageCount = s.ImageCount + 1 },
+            FileStatus.Failed => counted with { FailedCount = s.FailedCount + 1 },
+            _ => counted with { SkippedCount = s.SkippedCount + 1 },
+        };
+    }
+
     protected abstract record SessionEvent;
 
     /// <summary>
