@@ -1,5 +1,6 @@
 using System.Net;
 using System.Security.Cryptography;
+using Microsoft.Extensions.Time.Testing;
 using RalleTia.Core.Identity;
 using RalleTia.Core.Net;
 using RalleTia.Core.Protocol;
@@ -25,10 +26,14 @@ public sealed class SessionTests : IDisposable
         _folder.Dispose();
     }
 
-    /// <summary>The receiving user, scripted: answers with <see cref="Answer"/>, saves flat into <see cref="SaveFolder"/>.</summary>
+    /// <summary>
+    /// The receiving user, scripted: answers with <see cref="Answer"/>, picks the folder when
+    /// <see cref="Picking"/> ends, saves flat into <see cref="SaveFolder"/>.
+    /// </summary>
     private sealed class Host(string saveFolder) : IReceiverHost
     {
         public Func<CancellationToken, Task<IncomingDecision>> Answer { get; set; } = _ => Task.FromResult(IncomingDecision.AllowOnce);
+        public Func<Task> Picking { get; set; } = () => Task.CompletedTask;
         public string SaveFolder => saveFolder;
         public int Asked;
         public ReceiverSession? Session;
@@ -41,8 +46,11 @@ public sealed class SessionTests : IDisposable
             return Answer(cancellationToken);
         }
 
-        public Task<ImportManager?> PrepareImportAsync(ReceiverSession session, CancellationToken cancellationToken) =>
-            Task.FromResult<ImportManager?>(new ImportManager(new ImportOptions { RootPath = saveFolder, SubfolderFormat = SubfolderFormat.None }));
+        public async Task<ImportManager?> PrepareImportAsync(ReceiverSession session, CancellationToken cancellationToken)
+        {
+            await Picking();
+            return new ImportManager(new ImportOptions { RootPath = saveFolder, SubfolderFormat = SubfolderFormat.None });
+        }
     }
 
     /// <summary>Keeps what would be advertised, so the test can build the device a browser would find.</summary>
@@ -75,10 +83,10 @@ public sealed class SessionTests : IDisposable
         return identity;
     }
 
-    private TransferService Service(string name, Host? host = null, Advertiser? advertiser = null)
+    private TransferService Service(string name, Host? host = null, Advertiser? advertiser = null, TimeProvider? time = null)
     {
         var service = new TransferService(Identity(name), new TrustStore(_folder.File(name + "-trust.json")),
-            host ?? new Host(_folder.File(name)), () => advertiser ?? new Advertiser(), new NoBrowser())
+            host ?? new Host(_folder.File(name)), () => advertiser ?? new Advertiser(), new NoBrowser(), time: time)
         {
             StartListener = () => TransferListener.Start(IPAddress.Loopback),
         };
@@ -194,6 +202,24 @@ public sealed class SessionTests : IDisposable
         Assert.Equal(SessionPhase.AwaitingApproval, first!.Snapshot.Phase);
         first.Cancel();
         await EndAsync(first);
+    }
+
+    [Fact]
+    public async Task TheSenderWaitsWhileTheReceiverPicksAFolder()
+    {
+        var (_, host, device) = await ReceiverAsync();
+        var picking = new TaskCompletionSource();
+        var picked = new TaskCompletionSource();
+        host.Picking = () => { picking.SetResult(); return picked.Task; };
+        var time = new FakeTimeProvider();
+        var sender = Service("sender", time: time).Send(Plan(Write("a.jpg", 100)), false, device);
+        await picking.Task.WaitAsync(Limit);
+
+        time.Advance(TransferTimeouts.AwaitingDecision * 2);
+        picked.SetResult();
+
+        Assert.Equal((SessionPhase.Completed, 1), ((await EndAsync(sender)).Phase, sender!.Snapshot.SavedCount));
+        Assert.Equal(SessionPhase.Completed, (await EndAsync(host.Session)).Phase);
     }
 
     [Fact]

@@ -116,10 +116,12 @@ public sealed class SenderSession : TransferSession {
         _step = step;
         ArmDeadline(step switch {
             Step.AwaitingChallenge => TransferTimeouts.Handshake,
-            Step.AwaitingDecision or Step.AwaitingSendResponse => TransferTimeouts.AwaitingDecision,
+            Step.AwaitingDecision => TransferTimeouts.AwaitingDecision,
             Step.SendingItem => TransferTimeouts.ReceiveGap,
             Step.AwaitingAck => TransferTimeouts.AwaitingAck,
-            // Dialling keeps its own limit.
+            // Dialling keeps its own limit. The sendResponse waits as the receiver prepares the
+            // import, where the App may ask for a folder, with no deadline; a closed connection or
+            // a cancel still ends the wait.
             _ => null,
         });
     }
@@ -306,13 +308,15 @@ public sealed class SenderSession : TransferSession {
     /// <summary>
     /// A file that records its capture time hands it to the receiver in its own bytes, so none is
     /// reported; otherwise the file's dates stand in, the earlier of created and last written (a
-    /// copy keeps its last write time).
+    /// copy keeps its last write time), as the sender's local clock with its UTC offset, so the
+    /// receiver files by the day the sender's user saw.
     /// </summary>
     private static string? CreationDate(SendItem item) {
         if (MediaMetadataReader.Read(item.Primary, isVideo: item.Kind == MediaKind.Video).Recorded is not null) return null;
         var created = File.GetCreationTimeUtc(item.Primary);
         var written = File.GetLastWriteTimeUtc(item.Primary);
-        return (created < written ? created : written).ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture);
+        return new DateTimeOffset(created < written ? created : written).ToLocalTime()
+            .ToString("yyyy-MM-ddTHH:mm:sszzz", CultureInfo.InvariantCulture);
     }
 
     /// <summary>

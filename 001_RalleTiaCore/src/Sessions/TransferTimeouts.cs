@@ -13,8 +13,8 @@ public static class TransferTimeouts
     public static readonly TimeSpan AuthorizationPrompt = TimeSpan.FromSeconds(60);
 
     /// <summary>
-    /// The sender's wait for the prompt's answer and for the import to be prepared: longer than
-    /// the prompt, so the receiver's own decline arrives before the sender gives up.
+    /// The sender's wait for the prompt's answer: longer than the prompt, so the receiver's own
+    /// decline arrives before the sender gives up.
     /// </summary>
     public static readonly TimeSpan AwaitingDecision = AuthorizationPrompt + Handshake;
 
