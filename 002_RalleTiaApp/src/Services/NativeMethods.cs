@@ -17,6 +17,8 @@ internal static partial class NativeMethods
     private const uint ES_CONTINUOUS = 0x80000000;
     private const uint ES_SYSTEM_REQUIRED = 0x1;
     private const int APPMODEL_ERROR_NO_PACKAGE = 15700;
+    private const uint CWMO_DEFAULT = 0;
+    private const uint INFINITE = 0xFFFFFFFF;
 
     /// <summary>The scale of the primary display, 1.0 at 96 DPI.</summary>
     public static double SystemScale() => GetDpiForSystem() / 96.0;
@@ -88,6 +90,13 @@ internal static partial class NativeMethods
     /// </summary>
     public static void KeepSystemAwake(bool keepAwake) =>
         SetThreadExecutionState(keepAwake ? ES_CONTINUOUS | ES_SYSTEM_REQUIRED : ES_CONTINUOUS);
+
+    /// <summary>Waits for the task on an STA thread while the thread keeps pumping its messages.</summary>
+    public static void WaitPumping(Task task)
+    {
+        var done = ((IAsyncResult)task).AsyncWaitHandle.SafeWaitHandle.DangerousGetHandle();
+        CoWaitForMultipleObjects(CWMO_DEFAULT, INFINITE, 1, done, out _);
+    }
 
     /// <summary>Creates a COM object of the class and returns its interface T.</summary>
     internal static unsafe T CreateComObject<T>(Guid clsid) where T : class
@@ -216,6 +225,9 @@ internal static partial class NativeMethods
 
     [LibraryImport("kernel32.dll")]
     private static partial int GetCurrentPackageFullName(ref uint length, nint name);
+
+    [LibraryImport("combase.dll")]
+    private static partial int CoWaitForMultipleObjects(uint flags, uint timeout, uint count, in nint handles, out uint index);
 
     [LibraryImport("ole32.dll")]
     private static partial int CoCreateInstance(in Guid clsid, nint outer, uint context, in Guid iid, out nint instance);
