@@ -18,18 +18,17 @@ public sealed class DiscoveryTests : IClassFixture<DiscoveryTests.StubFolder>
 {
     public sealed class StubFolder : IDisposable
     {
-        private readonly string _path = Path.Combine(Path.GetTempPath(), "dnsapi-" + Guid.NewGuid().ToString("N"));
+        private readonly TestFolder _folder = new();
 
         public StubFolder()
         {
-            Directory.CreateDirectory(_path);
             // The stand-in reads the native environment, which Environment.SetEnvironmentVariable
             // leaves alone.
             if (!OperatingSystem.IsWindows())
-                setenv("DNSAPI_STUB_DIR", _path, 1);
+                setenv("DNSAPI_STUB_DIR", _folder.Path, 1);
         }
 
-        public void Dispose() => Directory.Delete(_path, recursive: true);
+        public void Dispose() => _folder.Dispose();
 
         [DllImport("libc")]
         private static extern int setenv(string name, string value, int overwrite);

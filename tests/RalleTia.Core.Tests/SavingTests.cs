@@ -9,10 +9,10 @@ namespace RalleTia.Core.Tests;
 public sealed class SavingTests : IDisposable
 {
     private const string Failed = "Could not save.";
-    private readonly string _dir = Path.Combine(Path.GetTempPath(), "saving-" + Guid.NewGuid().ToString("N"));
-    private string Library => Path.Combine(_dir, "library");
+    private readonly TestFolder _folder = new();
+    private string Library => _folder.File("library");
 
-    public void Dispose() => Directory.Delete(_dir, recursive: true);
+    public void Dispose() => _folder.Dispose();
 
     /// <summary>
     /// A JPEG holding only an EXIF DateTimeOriginal (none when null) and a comment byte that tells
@@ -41,7 +41,7 @@ public sealed class SavingTests : IDisposable
     /// <summary>A received file in its own temporary folder, as the receiver leaves it.</summary>
     private string Received(string name, byte[]? bytes = null)
     {
-        var folder = Path.Combine(_dir, "in", Guid.NewGuid().ToString("N"));
+        var folder = Path.Combine(_folder.Path, "in", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(folder);
         var path = Path.Combine(folder, name);
         File.WriteAllBytes(path, bytes ?? Jpeg());
@@ -196,7 +196,6 @@ public sealed class SavingTests : IDisposable
     [Fact]
     public void SaveThatThrowsFailsWithTheGivenText()
     {
-        Directory.CreateDirectory(_dir);
         File.WriteAllText(Library, "a file where the folder should be");
 
         Assert.Equal(new ItemSaver.Outcome(FileStatus.Failed, Failed, null), Save(Received("IMG_0001.JPG")));
