@@ -14,7 +14,7 @@ namespace RalleTia.Core.Tests;
 /// Advertising and browsing through the real classes over dnsapi: here the stand-in of
 /// stubs/dnsapi, over a folder of this test run only.
 /// </summary>
-public sealed class DiscoveryTests : IClassFixture<DiscoveryTests.StubFolder>
+public sealed class DiscoveryTests(DiscoveryTests.StubFolder stub) : IClassFixture<DiscoveryTests.StubFolder>
 {
     public sealed class StubFolder : IDisposable
     {
@@ -27,6 +27,8 @@ public sealed class DiscoveryTests : IClassFixture<DiscoveryTests.StubFolder>
             if (!OperatingSystem.IsWindows())
                 setenv("DNSAPI_STUB_DIR", _folder.Path, 1);
         }
+
+        public string Path => _folder.Path;
 
         public void Dispose() => _folder.Dispose();
 
@@ -70,6 +72,22 @@ public sealed class DiscoveryTests : IClassFixture<DiscoveryTests.StubFolder>
         await second.RegisterAsync("Name", 5004, txt, default);
 
         Assert.Equal(("Name", "Name (2)"), (first.RegisteredName, second.RegisteredName));
+    }
+
+    [Fact]
+    public async Task ANameWithdrawnWhileAnotherRegistersItIsTakenDown()
+    {
+        using var first = new DnsSdAdvertiser("_withdrawn._tcp");
+        using var second = new DnsSdAdvertiser("_withdrawn._tcp");
+        var txt = new Dictionary<string, string> { ["id"] = "x" };
+        await first.RegisterAsync("Name", 5007, txt, default);
+
+        var registering = second.RegisterAsync("Name", 5008, txt, default);
+        first.Unregister();
+        await registering;
+
+        // The stand-in keeps one file per advertised instance; only the second one's stays.
+        await Until(() => Directory.GetFiles(stub.Path, "*._withdrawn._tcp.local"), files => files.Count == 1);
     }
 
     [Fact]

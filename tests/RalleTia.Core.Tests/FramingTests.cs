@@ -133,6 +133,19 @@ public sealed class FramingTests
         await Assert.ThrowsAsync<FramingException>(() => ReadRawAsync(bytes));
 
     [Fact]
+    public void ASocketOnLinuxKeepsItsProbeIntervalAndFailsUnacknowledgedDataAfterThirtySeconds()
+    {
+        if (!OperatingSystem.IsLinux()) return;
+        using var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        StreamTransferConnection.Configure(socket);
+
+        var userTimeout = new byte[4];
+        socket.GetRawSocketOption(6 /*IPPROTO_TCP*/, 18 /*TCP_USER_TIMEOUT*/, userTimeout);
+        Assert.Equal((5, 30000), ((int)socket.GetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.TcpKeepAliveInterval)!,
+            BitConverter.ToInt32(userTimeout)));
+    }
+
+    [Fact]
     public async Task CloseLetsQueuedMessagesOutThenReadsAsNull()
     {
         var (dialled, accepted, listener) = await ConnectAsync();

@@ -189,8 +189,9 @@ public sealed class StreamTransferConnection : ITransferConnection
         TrySet(() => socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.TcpKeepAliveInterval, 5));
         TrySet(() => socket.SetSocketOption(SocketOptionLevel.Tcp, SocketOptionName.TcpKeepAliveRetryCount, 3));
         // Unacknowledged sent data fails the connection after 30000 ms; the value is milliseconds
-        // as a 4-byte integer.
-        TrySet(() => socket.SetRawSocketOption(6 /*IPPROTO_TCP*/, 5 /*TCP_USER_TIMEOUT*/, BitConverter.GetBytes(30)));
+        // as a 4-byte integer. The option number is Linux's, so it is set on Linux only.
+        if (OperatingSystem.IsLinux())
+            TrySet(() => socket.SetRawSocketOption(6 /*IPPROTO_TCP*/, 18 /*TCP_USER_TIMEOUT*/, BitConverter.GetBytes(30000)));
 
         static void TrySet(Action set)
         {

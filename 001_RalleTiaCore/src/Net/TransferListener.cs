@@ -88,9 +88,10 @@ public sealed class TransferListener : IDisposable
             {
                 break;
             }
-            catch (SocketException error)
+            catch (SocketException error) when (error.SocketErrorCode is SocketError.OperationAborted or SocketError.NotSocket)
             {
-                // The socket itself is gone — there is no listener left to retry on.
+                // The socket itself is gone — there is no listener left to retry on. Any other
+                // socket error, such as an aborted pending connection, is retried below.
                 TransferLog.Warn(Log, $"port {Port} closed, no longer accepting: {error.Message}");
                 break;
             }

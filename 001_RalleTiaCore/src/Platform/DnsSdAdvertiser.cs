@@ -350,16 +350,16 @@ public sealed partial class DnsSdAdvertiser : IServiceAdvertiser
     }
 
     /// <summary>
-    /// Done when another live registration carries the same service name, otherwise
+    /// Done when another registered one carries the same service name, otherwise
     /// Deregistering.
     /// </summary>
     private Step TakeDown()
     {
-      // Deregistration is not sent when another live registration carries the same service name,
+      // Deregistration is not sent when another registered one carries the same service name,
       // since it would take that one down too; the registration is then treated as finished
-      // without a native call.
+      // without a native call. One still registering does not hold the name yet.
       var takenOver = Table.Values.Any(other =>
-        other != this && !other._withdrawn && other._step <= Step.Registered
+        other != this && !other._withdrawn && other._step == Step.Registered
         && string.Equals(other._serviceName, _serviceName, StringComparison.OrdinalIgnoreCase));
 
       return takenOver ? Step.Done : Step.Deregistering;

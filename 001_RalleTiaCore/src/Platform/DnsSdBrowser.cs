@@ -113,7 +113,12 @@ public sealed partial class DnsSdBrowser : IServiceBrowser
         Publish();
     }
 
-    public void Dispose() => Stop();
+    public void Dispose()
+    {
+        Stop();
+        // The handle is the callbacks' context, so it is freed only once their buffers are.
+        _ = Task.Delay(ReleaseDelay).ContinueWith(_ => _self.Free(), TaskScheduler.Default);
+    }
 
     private unsafe void FreeBrowse()
     {
