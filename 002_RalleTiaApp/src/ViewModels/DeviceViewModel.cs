@@ -24,7 +24,7 @@ public sealed partial class DeviceViewModel : ObservableObject
     /// tiles show stale text.
     /// </summary>
     [ObservableProperty]
-    [NotifyPropertyChangedFor(nameof(Name), nameof(Code), nameof(Glyph), nameof(HasCode), nameof(CodeOpacity), nameof(AccessibleName), nameof(NeedsUpdate), nameof(IsUsable), nameof(IsClickable), nameof(TileOpacity), nameof(ToolTip))]
+    [NotifyPropertyChangedFor(nameof(DeviceId), nameof(Name), nameof(Code), nameof(Glyph), nameof(HasCode), nameof(CodeOpacity), nameof(AccessibleName), nameof(NeedsUpdate), nameof(IsUsable), nameof(IsClickable), nameof(TileOpacity), nameof(ToolTip))]
     private DiscoveredDevice device;
 
     /// <summary>

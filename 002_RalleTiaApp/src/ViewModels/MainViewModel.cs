@@ -666,12 +666,13 @@ public sealed partial class MainViewModel : ObservableObject, IReceiverHost
     {
         if (items.Count == 0) { return null; }
 
-        // Resolving can copy files, so sending is held back meanwhile.
+        // Resolving can copy files, so sending is held back meanwhile. A flag that was already set
+        // belongs to whoever set it, such as a planning send, which clears it itself.
         var wasPreparing = IsPreparingSend;
         IsPreparingSend = true;
         DroppedItems.Result resolved;
         try { resolved = await DroppedItems.ResolveAsync(items); }
-        finally { IsPreparingSend = wasPreparing; }
+        finally { if (!wasPreparing) { IsPreparingSend = false; } }
 
         // When the drop could not be copied for lack of space, nothing is staged even if some
         // paths resolved.

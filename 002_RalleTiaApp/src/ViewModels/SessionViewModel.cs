@@ -23,10 +23,10 @@ public sealed partial class SessionViewModel : ObservableObject
         // Both start from the session's current snapshot so the screen has a full state before the
         // first Changed event.
         _pending = session.Snapshot;
-        Snapshot = session.Snapshot;
         // Subscribed after the fields are set, so a change raised straight away finds a dispatcher
-        // and a pending snapshot.
+        // and a pending snapshot, and before Snapshot is read, so a change in between is not lost.
         session.Changed += OnChanged;
+        Snapshot = session.Snapshot;
     }
 
     public TransferSession Session { get; }

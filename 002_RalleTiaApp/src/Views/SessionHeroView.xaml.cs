@@ -38,7 +38,8 @@ public sealed partial class SessionHeroView : UserControl
     public SessionHeroView()
     {
         InitializeComponent();
-        Unloaded += (_, _) => PulseStoryboard.Stop();
+        // The applied state is reset with the stop, so Loaded begins the pulse again if still wanted.
+        Unloaded += (_, _) => { PulseStoryboard.Stop(); _pulsing = false; };
         Loaded += (_, _) => UpdatePulse();
     }
 
