@@ -4,7 +4,7 @@ namespace RalleTia.Core.Media;
 
 /// <summary>
 /// A capture time taken literally: the fields as a camera recorded them, with no time zone to
-/// interpret them against. A <c>2026:07:20 09:13:51</c> in <c>OffsetTimeOriginal</c> is this
+/// interpret them against. A <c>2026:07:20 09:13:51</c> in <c>DateTimeOriginal</c> is this
 /// clock — not 09:13-in-UTC and not 09:13-here, and converting it either way silently changes
 /// which day, and therefore which folder, a photo lands in.
 /// </summary>

@@ -29,8 +29,8 @@ public static class CaptureDate
             return null;
         if (!DateTimeOffset.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out var value))
             return null;
-        var hasOffset = DateTime.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var kind)
-            && kind.Kind != DateTimeKind.Unspecified;
+        var hasOffset = DateTime.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var roundTrip)
+            && roundTrip.Kind != DateTimeKind.Unspecified;
         return new Parsed(DateTime.SpecifyKind(value.DateTime, DateTimeKind.Unspecified), hasOffset ? value.Offset : null);
     }
 

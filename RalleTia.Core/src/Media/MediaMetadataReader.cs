@@ -10,7 +10,6 @@ using MetadataExtractor.Formats.Jpeg;
 using MetadataExtractor.Formats.Png;
 using MetadataExtractor.Formats.WebP;
 using MetadataExtractor.Formats.QuickTime;
-using ImageMetadataReader = MetadataExtractor.ImageMetadataReader;
 
 namespace RalleTia.Core.Media;
 
@@ -27,19 +26,6 @@ namespace RalleTia.Core.Media;
 /// </summary>
 public static partial class MediaMetadataReader
 {
-    private const int HeicWidthTag = 1;
-    private const int HeicHeightTag = 2;
-    private const int HeicRotationTag = 3;
-    private const int QuickTimeCreationDateTag = 7;
-    private const int QuickTimeMakeTag = 21;
-    private const int QuickTimeModelTag = 22;
-    private const int TrackWidthTag = 10;
-    private const int TrackHeightTag = 11;
-    private const int TrackRotationTag = 13;
-    private const int MovieCreatedTag = 3;
-    private const int MovieTimeScaleTag = 5;
-    private const int MovieDurationTag = 6;
-
     /// <summary>
     /// Never throws: any failure to open or parse the file, for image or video alike, returns
     /// MediaMetadata.Empty. A null zone means the machine's local zone, used only when the file
@@ -74,7 +60,7 @@ public static partial class MediaMetadataReader
 
         // The displayed frame: when the stored frame is turned a quarter, width and height
         // swap.
-        var (width, height, orientationApplied) =
+        var (width, height, quarterTurned) =
             ImageSize(directories, ifd0, subIfd);
 
         RecordedCapture? recorded = null;
@@ -93,8 +79,8 @@ public static partial class MediaMetadataReader
         {
             Make = make,
             Model = model,
-            Width = width is null ? null : orientationApplied ? height : width,
-            Height = height is null ? null : orientationApplied ? width : height,
+            Width = width is null ? null : quarterTurned ? height : width,
+            Height = height is null ? null : quarterTurned ? width : height,
             Recorded = recorded,
             Millisecond = millisecond,
         };
@@ -110,12 +96,12 @@ public static partial class MediaMetadataReader
     /// <remarks>
     /// A HEIF rotation decides the turn when present; otherwise the EXIF orientation does.
     /// </remarks>
-    private static (int? Width, int? Height, bool OrientationApplied) ImageSize(
+    private static (int? Width, int? Height, bool QuarterTurned) ImageSize(
         IReadOnlyList<MetadataExtractor.Directory> directories, ExifIfd0Directory? ifd0, ExifSubIfdDirectory? subIfd)
     {
         var candidates = new List<(int W, int H)>();
         // Set only by a HEIF rotation; null otherwise, so the EXIF orientation decides.
-        bool? geometryIsCoded = null;
+        bool? heifQuarterTurn = null;
 
         foreach (var directory in directories)
         {
@@ -137,9 +123,9 @@ public static partial class MediaMetadataReader
                     Collect(webp, WebPDirectory.TagImageWidth, WebPDirectory.TagImageHeight);
                     break;
                 case HeicImagePropertiesDirectory heic:
-                    Collect(heic, HeicWidthTag, HeicHeightTag);
-                    if (heic.TryGetInt32(HeicRotationTag, out var rotation))
-                        geometryIsCoded = (geometryIsCoded ?? false) || rotation % 180 != 0;
+                    Collect(heic, HeicImagePropertiesDirectory.TagImageWidth, HeicImagePropertiesDirectory.TagImageHeight);
+                    if (heic.TryGetInt32(HeicImagePropertiesDirectory.TagRotation, out var rotation))
+                        heifQuarterTurn = (heifQuarterTurn ?? false) || rotation % 180 != 0;
                     break;
             }
         }
@@ -159,7 +145,7 @@ public static partial class MediaMetadataReader
 
         // A HEIF rotation of 90 or 270 forces the swap even when EXIF says otherwise; only without
         // any HEIF rotation do EXIF orientations 5 to 8, the quarter-turned ones, decide.
-        return (width, height, geometryIsCoded
+        return (width, height, heifQuarterTurn
             ?? (ifd0 is not null && ifd0.TryGetInt32(ExifDirectoryBase.TagOrientation, out var orientation)
                 && orientation is >= 5 and <= 8));
 
@@ -183,8 +169,8 @@ public static partial class MediaMetadataReader
 
         // The metadata header carries make, model and the creation date.
         var header = directories.OfType<QuickTimeMetadataHeaderDirectory>().FirstOrDefault();
-        string? make = NonEmpty(header?.GetString(QuickTimeMakeTag));
-        string? model = NonEmpty(header?.GetString(QuickTimeModelTag));
+        string? make = NonEmpty(header?.GetString(QuickTimeMetadataHeaderDirectory.TagMake));
+        string? model = NonEmpty(header?.GetString(QuickTimeMetadataHeaderDirectory.TagModel));
 
         // The first track with a positive size gives the displayed frame; a quarter-turn
         // rotation swaps its axes.
@@ -194,49 +180,49 @@ public static partial class MediaMetadataReader
         // visual track decides.
         foreach (var track in directories.OfType<QuickTimeTrackHeaderDirectory>())
         {
-            if (!track.TryGetDouble(TrackWidthTag, out var w)
-                || !track.TryGetDouble(TrackHeightTag, out var h)
+            if (!track.TryGetDouble(QuickTimeTrackHeaderDirectory.TagWidth, out var w)
+                || !track.TryGetDouble(QuickTimeTrackHeaderDirectory.TagHeight, out var h)
                 || w <= 0 || h <= 0) continue;
 
             // The rotation is rounded before the modulo so 89.9 or -90 still count; 90, 270 and
             // -90 all swap, while 0 and 180 do not.
             var rotated = Math.Abs(Math.Round(
-                track.TryGetDouble(TrackRotationTag, out var u) ? u : 0) % 180) == 90;
+                track.TryGetDouble(QuickTimeTrackHeaderDirectory.TagRotation, out var degrees) ? degrees : 0) % 180) == 90;
             width = (int)Math.Round(rotated ? h : w);
             height = (int)Math.Round(rotated ? w : h);
             break;
         }
 
-        var atom = header?.GetObject(QuickTimeCreationDateTag);
+        var creationDate = header?.GetObject(QuickTimeMetadataHeaderDirectory.TagCreationDate);
         // A typed offset is taken as written: the wall clock in its own zone, its UTC instant and
         // its offset in seconds, e.g. +02:00 gives 7200.
-        if (atom is DateTimeOffset offset)
+        if (creationDate is DateTimeOffset offset)
             recorded = new RecordedCapture(CaptureClock.From(offset.DateTime),
                 offset.UtcDateTime, (int)offset.Offset.TotalSeconds);
-        else if (atom is not null && RecordedFromText(Convert.ToString(atom, CultureInfo.InvariantCulture), localZone) is { } text)
-            recorded = text;
+        else if (creationDate is not null && RecordedFromText(Convert.ToString(creationDate, CultureInfo.InvariantCulture), localZone) is { } fromText)
+            recorded = fromText;
 
         // Movie header, only as the fallback: its timestamp is UTC, so without any zone in the
         // file the local zone gives the wall clock.
         var movie = directories.OfType<QuickTimeMovieHeaderDirectory>().FirstOrDefault();
         if (recorded is null && movie is not null
-            && movie.TryGetDateTime(MovieCreatedTag, out var movieTime)
+            && movie.TryGetDateTime(QuickTimeMovieHeaderDirectory.TagCreated, out var movieTime)
             && movieTime.Year >= 1971)
         {
             var utc = DateTime.SpecifyKind(movieTime, DateTimeKind.Utc);
             // The offset is the local zone's at that UTC instant, so daylight saving at capture
             // time is applied, not today's.
-            var offset2 = localZone.GetUtcOffset(utc);
-            recorded = new RecordedCapture(CaptureClock.From(utc + offset2), utc,
-                (int)offset2.TotalSeconds);
+            var localOffset = localZone.GetUtcOffset(utc);
+            recorded = new RecordedCapture(CaptureClock.From(utc + localOffset), utc,
+                (int)localOffset.TotalSeconds);
         }
 
         // The duration comes either as a time span or as raw units over the time scale.
-        if (movie?.GetObject(MovieDurationTag) is TimeSpan d && d >= TimeSpan.Zero)
+        if (movie?.GetObject(QuickTimeMovieHeaderDirectory.TagDuration) is TimeSpan d && d >= TimeSpan.Zero)
             duration = d.TotalSeconds;
         else if (movie is not null
-            && movie.TryGetInt64(MovieDurationTag, out var units)
-            && movie.TryGetInt64(MovieTimeScaleTag, out var scale)
+            && movie.TryGetInt64(QuickTimeMovieHeaderDirectory.TagDuration, out var units)
+            && movie.TryGetInt64(QuickTimeMovieHeaderDirectory.TagTimeScale, out var scale)
             && scale > 0 && units >= 0)
             duration = (double)units / scale;
 
