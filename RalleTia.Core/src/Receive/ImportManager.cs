@@ -3,8 +3,6 @@ using System.Text.RegularExpressions;
 using RalleTia.Core.Media;
 using RalleTia.Core.Protocol;
 using RalleTia.Core.Settings;
-using FileNameStyle = RalleTia.Core.Settings.FileNameStyle;
-using SubfolderFormat = RalleTia.Core.Settings.SubfolderFormat;
 
 namespace RalleTia.Core.Receive;
 
@@ -62,7 +60,7 @@ public sealed partial class ImportManager
         var unknown = _options.UnknownValue;
         var tokens = NameTokens.Values(
             originalFileName, clock, millisecond,
-            string.IsNullOrWhiteSpace(sourceDevice) ? unknown : sourceDevice!,
+            string.IsNullOrWhiteSpace(sourceDevice) ? unknown : sourceDevice,
             metadata.Make ?? unknown, metadata.Model ?? unknown, metadata.Dimensions ?? unknown);
 
         var reportedAlbum = PathSafety.SafeLevels(albumPath ?? []);
@@ -382,7 +380,7 @@ public sealed partial class ImportManager
         return candidate;
     }
 
-    /// <summary>A sidecar must keep its Live Photo video's own name.</summary>
+    /// <summary>A pair's companion (its Live Photo video or RAW file) must keep the primary's name, so that name must be free too.</summary>
     private static bool IsTaken(string directory, string filename, string? companionExtension)
         => ExistingEntry(directory, filename) != null
            || (!string.IsNullOrEmpty(companionExtension)

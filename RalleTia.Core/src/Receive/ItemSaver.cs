@@ -27,9 +27,9 @@ public static class ItemSaver
             // A duplicate's copy gets the same: a pair's file already beside it is kept, a stale
             // sidecar is replaced.
             if (alternatePath is not null)
-                WriteAlternate(alternatePath, result.Path, result.CaptureInstantUtc, isPair: true);
+                WriteBeside(alternatePath, result.Path, result.CaptureInstantUtc, isPair: true);
             if (xmpPath is not null)
-                WriteAlternate(xmpPath, result.Path, result.CaptureInstantUtc, isPair: false);
+                WriteBeside(xmpPath, result.Path, result.CaptureInstantUtc, isPair: false);
             var status = result.Outcome == ImportOutcome.Duplicate ? FileStatus.Skipped : FileStatus.Saved;
             TransferLog.Info(Log, $"item {item.Index} {status}: {result.Path}");
             return new Outcome(status, null, result.Path);
@@ -42,14 +42,14 @@ public static class ItemSaver
     }
 
     /// <summary>
-    /// Keeps the second file of a pair stored beside it, under the name it shares with the
-    /// primary file.
+    /// Keeps the second file of a pair or an XMP sidecar stored beside the primary file, under
+    /// the name it shares with it.
     /// </summary>
-    internal static void WriteAlternate(string alternatePath, string primary, DateTime captureInstantUtc,
+    internal static void WriteBeside(string sourcePath, string primary, DateTime captureInstantUtc,
         bool isPair)
     {
-        var destination = Path.ChangeExtension(primary, Path.GetExtension(alternatePath));
-        // With the same extension the alternate would land on the primary itself, so nothing is
+        var destination = Path.ChangeExtension(primary, Path.GetExtension(sourcePath));
+        // With the same extension the file would land on the primary itself, so nothing is
         // written.
         if (string.Equals(destination, primary, StringComparison.OrdinalIgnoreCase))
             return;
@@ -61,13 +61,13 @@ public static class ItemSaver
             // file already there.
             if (isPair)
                 return;
-            ReplaceSidecar(alternatePath, destination);
+            ReplaceSidecar(sourcePath, destination);
         }
         else
         {
             // Without overwrite, a file that appeared since the existence check is kept, not
             // replaced.
-            try { File.Copy(alternatePath, destination); }
+            try { File.Copy(sourcePath, destination); }
             catch (Exception e) when (e is IOException or UnauthorizedAccessException)
             {
                 // Another save can claim the name after the check above; only a partial copy of our own is removed.
@@ -79,14 +79,14 @@ public static class ItemSaver
     }
 
     /// <summary>Replaces a stale file in one step where the file system allows it.</summary>
-    private static void ReplaceSidecar(string alternatePath, string destination)
+    private static void ReplaceSidecar(string sourcePath, string destination)
     {
         // The sibling sits in the same folder, so the rename stays on one volume and replaces the
         // file in one step.
         var replacement = destination + ".partial";
         try
         {
-            File.Copy(alternatePath, replacement, overwrite: true);
+            File.Copy(sourcePath, replacement, overwrite: true);
             File.Move(replacement, destination, overwrite: true);
         }
         catch (Exception e) when (e is IOException or UnauthorizedAccessException)

@@ -6,11 +6,11 @@ namespace RalleTia.Core.Send;
 /// <summary>Live Photo detection by filename pairing and the RAW+companion pairing rules.</summary>
 public static class SendPlanner
 {
-    /// <summary>Live Photo clip limits: at most 15 MB and 3.5 s.</summary>
-    public const ulong LivePhotoMaxVideoBytes = 15_728_640;
     /// <summary>
+    /// Live Photo clip limits: at most 15 MB and 3.5 s.
     /// 15_728_640 bytes is 15 × 1024 × 1024.
     /// </summary>
+    public const ulong LivePhotoMaxVideoBytes = 15_728_640;
     public const double LivePhotoMaxVideoSeconds = 3.5;
 
     /// <summary>Plans transfer items from gathered files. <paramref name="iOSMajorVersion"/> 0
