@@ -93,8 +93,8 @@ public sealed class DiscoveryTests(DiscoveryTests.StubFolder stub) : IClassFixtu
     [Fact]
     public async Task LegacyWatcherReportsLegacyNames()
     {
-        using var phone = new DnsSdAdvertiser("_com_brirerel_NorroVan._tcp");
-        using var pc = new DnsSdAdvertiser("_com_brirerel_NorroVan._tcp");
+        using var phone = new DnsSdAdvertiser(TransferProtocol.LegacyServiceType);
+        using var pc = new DnsSdAdvertiser(TransferProtocol.LegacyServiceType);
         await phone.RegisterAsync("john's iphone", 5005, new Dictionary<string, string>(), default);
         await pc.RegisterAsync("wpc_abc", 5006, new Dictionary<string, string>(), default);
 

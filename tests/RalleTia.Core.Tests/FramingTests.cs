@@ -90,8 +90,8 @@ public sealed class FramingTests
         {
             var bytes = new byte[TransferProtocol.ChunkSize];
             new Random(3).NextBytes(bytes);
-            var buffer = new byte[5 + bytes.Length];
-            bytes.CopyTo(buffer, 5);
+            var buffer = new byte[Framer.HeaderSize + bytes.Length];
+            bytes.CopyTo(buffer, Framer.HeaderSize);
             await dialled.SendChunkAsync(buffer, bytes.Length);
 
             var disposed = 0;

@@ -27,8 +27,8 @@ public sealed record DiscoveredDevice
 
     public string Fingerprint { get; init; } = "";
 
-    /// <summary>The advertised wire version; the device is compatible only when it equals 5.</summary>
-    public int ProtocolVersion { get; init; } = 5;
+    /// <summary>The advertised wire version; the device is compatible only when it equals <see cref="TransferProtocol.Version"/>.</summary>
+    public int ProtocolVersion { get; init; } = TransferProtocol.Version;
 
     /// <summary>Device class from the optional <c>fm</c> TXT key; <c>null</c> when the peer predates it.</summary>
     public DeviceForm? Form { get; init; }
@@ -37,7 +37,7 @@ public sealed record DiscoveredDevice
     /// Any other version, including 0 from a missing or unreadable "v" key, marks the peer
     /// incompatible.
     /// </summary>
-    public bool IsCompatible => ProtocolVersion == 5;
+    public bool IsCompatible => ProtocolVersion == TransferProtocol.Version;
 
     /// <summary>Full DNS-SD instance name of the advertised service.</summary>
     public string InstanceName { get; init; } = "";

@@ -14,17 +14,17 @@ public static class DiscoveryRecords
         // empty strings.
         var txt = new Dictionary<string, string>
         {
-            ["v"] = 5.ToString(CultureInfo.InvariantCulture),
-            ["id"] = identity.DeviceId,
-            ["name"] = identity.Name,
-            ["dt"] = WireEnum.ToWire(identity.DeviceType),
-            ["os"] = identity.Os,
-            ["fp"] = identity.Fingerprint,
+            [TxtKeys.Version] = TransferProtocol.Version.ToString(CultureInfo.InvariantCulture),
+            [TxtKeys.DeviceId] = identity.DeviceId,
+            [TxtKeys.Name] = identity.Name,
+            [TxtKeys.DeviceType] = WireEnum.ToWire(identity.DeviceType),
+            [TxtKeys.Os] = identity.Os,
+            [TxtKeys.Fingerprint] = identity.Fingerprint,
         };
         // "fm" is written only when the identity has a form and that form has a wire value, so
         // older readers never see an unknown key.
         if (identity.Form is { } form && WireEnum.ToWire(form) is { } formWire)
-            txt["fm"] = formWire;
+            txt[TxtKeys.Form] = formWire;
         return txt;
     }
 
@@ -34,19 +34,19 @@ public static class DiscoveryRecords
     /// </summary>
     public static DiscoveredDevice? Parse(
         IReadOnlyDictionary<string, string> txt, string? ownDeviceId) =>
-        txt.TryGetValue("id", out var deviceId)
+        txt.TryGetValue(TxtKeys.DeviceId, out var deviceId)
         && !string.IsNullOrEmpty(deviceId) && deviceId != ownDeviceId
             ? new DiscoveredDevice
             {
                 DeviceId = deviceId,
-                Name = txt.GetValueOrDefault("name") is { Length: > 0 } name ? name : deviceId,
-                DeviceType = WireEnum.FromWire<DeviceType>(txt.GetValueOrDefault("dt")),
-                Os = txt.GetValueOrDefault("os") ?? "",
-                Fingerprint = txt.GetValueOrDefault("fp") ?? "",
+                Name = txt.GetValueOrDefault(TxtKeys.Name) is { Length: > 0 } name ? name : deviceId,
+                DeviceType = WireEnum.FromWire<DeviceType>(txt.GetValueOrDefault(TxtKeys.DeviceType)),
+                Os = txt.GetValueOrDefault(TxtKeys.Os) ?? "",
+                Fingerprint = txt.GetValueOrDefault(TxtKeys.Fingerprint) ?? "",
                 ProtocolVersion = int.TryParse(
-                    txt.GetValueOrDefault("v"), NumberStyles.None, CultureInfo.InvariantCulture, out var v)
+                    txt.GetValueOrDefault(TxtKeys.Version), NumberStyles.None, CultureInfo.InvariantCulture, out var v)
                     ? v : 0,
-                Form = DeviceForms.FromWire(txt.GetValueOrDefault("fm")),
+                Form = DeviceForms.FromWire(txt.GetValueOrDefault(TxtKeys.Form)),
             }
             : null;
 }

@@ -55,7 +55,7 @@ public sealed class StreamTransferConnection : ITransferConnection
         var frame = Framer.Encode(FrameType.Control, payload);
         // The length is the five-byte frame header plus the payload; a closed writer drops the
         // message without error, since nothing awaits a control send.
-        _outgoing.Writer.TryWrite(new Outgoing(frame, 5 + payload.Length, null));
+        _outgoing.Writer.TryWrite(new Outgoing(frame, Framer.HeaderSize + payload.Length, null));
     }
 
     /// <inheritdoc />
@@ -76,7 +76,7 @@ public sealed class StreamTransferConnection : ITransferConnection
         var written = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
         // Once Close has completed the writer, TryWrite fails and the chunk is failed at once
         // rather than left waiting forever.
-        if (!_outgoing.Writer.TryWrite(new Outgoing(frame, 5 + payloadLength, written)))
+        if (!_outgoing.Writer.TryWrite(new Outgoing(frame, Framer.HeaderSize + payloadLength, written)))
         {
             written.TrySetException(new IOException("The connection is closed."));
         }

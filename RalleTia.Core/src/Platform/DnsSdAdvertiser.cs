@@ -2,6 +2,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using RalleTia.Core.Diagnostics;
 using RalleTia.Core.Net;
+using RalleTia.Core.Protocol;
 
 namespace RalleTia.Core.Platform;
 
@@ -36,7 +37,7 @@ public sealed partial class DnsSdAdvertiser : IServiceAdvertiser
   /// <summary>The registration that deregistration and callback resolution apply to.</summary>
   private Registration? _current;
 
-  public DnsSdAdvertiser() : this("_norrovan5._tcp") { }
+  public DnsSdAdvertiser() : this(TransferProtocol.ServiceType) { }
 
   internal DnsSdAdvertiser(string serviceType) => _serviceType = serviceType;
 
@@ -255,9 +256,6 @@ public sealed partial class DnsSdAdvertiser : IServiceAdvertiser
     /// <summary>The registration's lifecycle.</summary>
     private enum Step { Registering, Registered, Deregistering, Done }
 
-    /// <summary>DNS_REQUEST_PENDING: the request was queued and its callback will follow.</summary>
-    private const uint RequestPending = 9506;
-
     private static long _nextId;
 
     private static readonly Lock Gate = new();
@@ -307,14 +305,14 @@ public sealed partial class DnsSdAdvertiser : IServiceAdvertiser
       finally
       {
         // Anything but pending means no callback will come, so release at once.
-        if (status != RequestPending)
+        if (status != DnsApi.RequestPending)
         {
           lock (Gate) Table.Remove(registration._id);
           registration.Free();
         }
       }
 
-      return status == RequestPending
+      return status == DnsApi.RequestPending
         ? (registration, 0u)
         : (null, status == 0 ? uint.MaxValue : status);
     }
@@ -370,7 +368,7 @@ public sealed partial class DnsSdAdvertiser : IServiceAdvertiser
       _request->QueryContext = Context(deregistering: true);
 
       uint status = DnsApi.DnsServiceDeRegister(_request, null);
-      if (status == RequestPending) return;
+      if (status == DnsApi.RequestPending) return;
 
       TransferLog.Error(Log, $"DnsServiceDeRegister failed: {status}");
 

@@ -4,6 +4,7 @@ using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using RalleTia.Core.Diagnostics;
 using RalleTia.Core.Net;
+using RalleTia.Core.Protocol;
 
 namespace RalleTia.Core.Platform;
 
@@ -62,7 +63,7 @@ public sealed partial class DnsSdBrowser : IServiceBrowser
     private readonly bool _legacy;
     private readonly string _log;
 
-    public DnsSdBrowser() : this("_norrovan5._tcp", false) { }
+    public DnsSdBrowser() : this(TransferProtocol.ServiceType, false) { }
 
     internal DnsSdBrowser(string serviceType, bool legacy)
     {

@@ -1,4 +1,5 @@
 using RalleTia.Core.Net;
+using RalleTia.Core.Protocol;
 
 namespace RalleTia.Core.Platform;
 
@@ -9,7 +10,7 @@ namespace RalleTia.Core.Platform;
 /// </summary>
 public sealed class DnsSdLegacyPeerWatcher : ILegacyPeerWatcher
 {
-    private readonly DnsSdBrowser _browser = new("_com_brirerel_NorroVan._tcp", true);
+    private readonly DnsSdBrowser _browser = new(TransferProtocol.LegacyServiceType, true);
 
     public DnsSdLegacyPeerWatcher()
     {

@@ -40,7 +40,7 @@ public sealed class AnnounceMessage : ControlMessage
     /// </summary>
     [JsonPropertyName("v")]
     [JsonRequired]
-    public int V { get; init; } = 5;
+    public int V { get; init; } = TransferProtocol.Version;
 
     /// <summary>
     /// Required on the wire even though it defaults to ES256, so an announce without "alg" is

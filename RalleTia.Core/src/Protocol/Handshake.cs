@@ -40,9 +40,7 @@ public static class Handshake
     /// </summary>
     public static string Code(ReadOnlySpan<byte> data)
     {
-        // The buffer is sized by NonceLength only because a SHA-256 digest is also 32 bytes; if
-        // either constant changed, HashData would throw or leave room unused.
-        Span<byte> hash = stackalloc byte[NonceLength];
+        Span<byte> hash = stackalloc byte[SHA256.HashSizeInBytes];
         SHA256.HashData(data, hash);
         // The five bytes are copied to an array because a stackalloc span can't be captured by the
         // string.Create callback.

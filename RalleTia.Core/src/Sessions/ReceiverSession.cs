@@ -6,7 +6,6 @@ using RalleTia.Core.Net;
 using RalleTia.Core.Platform;
 using RalleTia.Core.Protocol;
 using RalleTia.Core.Receive;
-using Handshake = RalleTia.Core.Protocol.Handshake;
 
 namespace RalleTia.Core.Sessions;
 
@@ -135,13 +134,13 @@ public sealed partial class ReceiverSession : TransferSession {
         _host.SessionBegan(this);
         // Only protocol version 5 with ES256 signatures is accepted; anything else is denied with
         // the server version.
-        if (announce.V != 5 || announce.Alg != "ES256") {
-            this.Send(new DenyMessage { Reason = DenyReason.ProtocolMismatch, ServerVersion = 5 });
-            Finish(s => s with { Phase = SessionPhase.Denied, DenialReason = "protocol" });
+        if (announce.V != TransferProtocol.Version || announce.Alg != Handshake.Algorithm) {
+            this.Send(new DenyMessage { Reason = DenyReason.ProtocolMismatch, ServerVersion = TransferProtocol.Version });
+            Finish(s => s with { Phase = SessionPhase.Denied, DenialReason = DenialReasons.ProtocolMismatch });
             return;
         }
-        var senderKey = Handshake.Decode(announce.PublicKey, 64);
-        var senderNonce = Handshake.Decode(announce.Nonce, 32);
+        var senderKey = Handshake.Decode(announce.PublicKey, Handshake.PublicKeyLength);
+        var senderNonce = Handshake.Decode(announce.Nonce, Handshake.NonceLength);
         // The fingerprint must match the announced public key; otherwise the announce is rejected
         // as malformed.
         if (senderKey is null || senderNonce is null || Handshake.Fingerprint(senderKey) != announce.Fingerprint) {
@@ -163,7 +162,7 @@ public sealed partial class ReceiverSession : TransferSession {
     }
 
     private void HandleProof(ProofMessage proof) {
-        var signature = Handshake.Decode(proof.Signature, 64);
+        var signature = Handshake.Decode(proof.Signature, Handshake.SignatureLength);
         if (_announce is not { } announce || signature is null
             || !Handshake.Verify(signature, Transcript(Handshake.Role.Sender), _senderKey)) {
             TransferLog.Error(Log, "proof did not verify");
@@ -220,14 +219,14 @@ public sealed partial class ReceiverSession : TransferSession {
         }
         TransferLog.Info(Log, trust ? "accepted (trusted)" : "accepted once");
         this.Send(new AcceptMessage {
-            V = 5,
+            V = TransferProtocol.Version,
             DeviceId = _identity.DeviceId,
             DeviceName = _identity.Name,
             DeviceType = _identity.DeviceType,
             Fingerprint = _identity.Fingerprint,
             Trusted = trust,
             Form = _identity.Form,
-            Features = ["xmpSidecar"],
+            Features = [TransferFeatures.XmpSidecar],
         });
         Update(s => s with { Phase = SessionPhase.Preparing });
         Enter(Step.AwaitingSendRequest);
@@ -290,7 +289,7 @@ public sealed partial class ReceiverSession : TransferSession {
         }
         if (!HasRoom(request.TotalBytes, manager.RootPath)) {
             this.Send(new SendResponseMessage { Accepted = false, Reason = SendResponseReason.LowDiskSpace });
-            Finish(s => s with { Phase = SessionPhase.Denied, DenialReason = "lowDiskSpace" });
+            Finish(s => s with { Phase = SessionPhase.Denied, DenialReason = DenialReasons.LowDiskSpace });
             return;
         }
         _importManager = manager;

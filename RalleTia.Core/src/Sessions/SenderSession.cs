@@ -5,7 +5,6 @@ using RalleTia.Core.Media;
 using RalleTia.Core.Net;
 using RalleTia.Core.Protocol;
 using RalleTia.Core.Send;
-using Handshake = RalleTia.Core.Protocol.Handshake;
 
 namespace RalleTia.Core.Sessions;
 
@@ -326,7 +325,7 @@ public sealed class SenderSession : TransferSession {
     private async Task PumpAsync(int index, FileStream?[] pieces, ulong[] lengths,
         ITransferConnection connection, CancellationToken token) {
         // The first five bytes are the frame header's room.
-        var buffer = new byte[5 + TransferProtocol.ChunkSize];
+        var buffer = new byte[Framer.HeaderSize + TransferProtocol.ChunkSize];
         try {
             for (var p = 0; p < pieces.Length; p++) {
                 if (pieces[p] is not { } piece) continue;
@@ -334,7 +333,7 @@ public sealed class SenderSession : TransferSession {
                     int read;
                     try {
                         read = await piece.ReadAsync(
-                            buffer.AsMemory(5, (int)Math.Min(left, (ulong)TransferProtocol.ChunkSize)), token).ConfigureAwait(false);
+                            buffer.AsMemory(Framer.HeaderSize, (int)Math.Min(left, (ulong)TransferProtocol.ChunkSize)), token).ConfigureAwait(false);
                     } catch (Exception e) when (e is IOException or UnauthorizedAccessException) {
                         Post(new PumpFailed(FailureKind.FileUnreadable, e.Message));
                         return;
