@@ -265,7 +265,7 @@ public sealed class TransferService : IDisposable
             return;
         }
 
-        // Covers every exit: RESPOND timeout, peer gone, or a completed transfer.
+        // Covers every exit: the prompt's timeout, peer gone, or a completed transfer.
         session.Completion.ContinueWith(_ =>
         {
             lock (_lock)

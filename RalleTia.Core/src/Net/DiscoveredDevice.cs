@@ -86,7 +86,7 @@ public sealed record DiscoveredDevice
                 : address)
             .Distinct()
             // Try IPv4 first: Apple nodes commonly bind :: with IPV6_V6ONLY, where the
-            // mapped-IPv4 fallback accepts the TCP SYN but strands the TLS handshake.
+            // mapped-IPv4 fallback accepts the TCP SYN but strands the handshake.
             .OrderBy(address => address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork ? 0
                 : address.IsIPv6LinkLocal ? 2 : 1)
             .Select(address => new IPEndPoint(address, Port)).ToList();

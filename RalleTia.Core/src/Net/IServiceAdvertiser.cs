@@ -2,7 +2,7 @@ namespace RalleTia.Core.Net;
 
 /// <summary>
 /// Publishes this device's identity for discovery. Registered by an
-/// instance name, port and TXT record, so receivers on the local network
+/// instance name, port and TXT record, so senders on the local network
 /// can identify the device before any transfer begins.
 /// </summary>
 public interface IServiceAdvertiser : IDisposable

@@ -8,8 +8,8 @@ namespace RalleTia.Core.Net;
 
 /// <summary>
 /// Puts a <see cref="ITransferConnection"/> on any <see cref="Stream"/>. The receiver and sender
-/// are written once and serve a TCP socket, a QUIC control stream and, in tests, both ends of an
-/// in-memory pipe — only what they are given differs.
+/// are written once and serve a TCP socket and, in tests, both ends of an in-memory pipe — only
+/// what they are given differs.
 /// </summary>
 public sealed class StreamTransferConnection : ITransferConnection
 {

@@ -20,8 +20,8 @@ namespace RalleTia.Core.Platform;
 public sealed partial class DnsSdBrowser : IServiceBrowser
 {
     /// <summary>
-    /// Freed in Dispose-free paths never; the handle stays allocated for the life of the instance
-    /// so callbacks can always recover it from the context pointer.
+    /// Freed by Dispose once the callbacks' buffers are released; until then callbacks can always
+    /// recover the instance from the context pointer.
     /// </summary>
     private GCHandle _self;
     private unsafe DnsApi.BrowseRequest* _request;

@@ -17,7 +17,7 @@ namespace RalleTia.Core.Sessions;
 public sealed partial class ReceiverSession : TransferSession {
     private const string Log = "transfer.receiver";
 
-    /// <summary>Free space kept after the transfer (plan §5.7).</summary>
+    /// <summary>Free space kept after the transfer.</summary>
     public const ulong DiskSpaceFloor = 150UL * 1024 * 1024;
 
     private readonly LocalIdentity _identity;
@@ -62,7 +62,7 @@ public sealed partial class ReceiverSession : TransferSession {
     public string RemoteDescription { get; }
 
     /// <summary>True once an announce has produced UI; startup screens must not
-    /// take a connection that has no accompanying session (plan §6.5).</summary>
+    /// take a connection that has no accompanying session.</summary>
     public bool HasBegun => _began;
 
     /// <summary>Starts the handshake clock and the message loop.</summary>
@@ -322,8 +322,8 @@ public sealed partial class ReceiverSession : TransferSession {
         RefreshDeadline();
         var length = frame.Length;
 
-        // Route the frame's bytes to the sinks by the advertised ranges
-        // (plan §5.3/§5.4): one frame can span both pieces at the boundary.
+        // Route the frame's bytes to the sinks by the advertised ranges:
+        // one frame can span both pieces at the boundary.
         var (primaryBytes, alternateBytes, xmpBytes) = _router.Route(length);
         // The router only reports byte counts, so the slices are cut in payload order: primary
         // first, then alternate, then XMP. For example, a 1000-byte frame with 600 primary bytes
@@ -359,7 +359,7 @@ public sealed partial class ReceiverSession : TransferSession {
         UpdateProgress((Snapshot.CompletedCount + itemFraction) / Math.Max(Snapshot.TotalCount, 1));
 
         // Both advertised ranges consumed: hand the item to the save pipeline and
-        // read the next header while the files are finalised (plan §5.2).
+        // read the next header while the files are finalised.
         if (_router.IsComplete) FinishItem();
     }
 
@@ -469,7 +469,7 @@ public sealed partial class ReceiverSession : TransferSession {
 
     /// <summary>
     /// Whether the target volume can take the announced bytes plus the receive
-    /// floor. Checks the nearest existing anchor of the import root (plan §5.7).
+    /// floor. Checks the nearest existing anchor of the import root.
     /// </summary>
     private bool HasRoom(ulong bytes, string rootPath) {
         var anchor = rootPath;

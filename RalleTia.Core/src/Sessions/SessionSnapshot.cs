@@ -22,11 +22,11 @@ public sealed record SessionSnapshot
     /// </summary>
     public SessionPhase Phase { get; init; }
 
-    /// <summary>The other device's name, from its Hello. Empty before it has arrived.</summary>
+    /// <summary>The other device's name, from its announce or accept. Empty before it has arrived.</summary>
     public string RemoteName { get; init; } = "";
 
     /// <summary>
-    /// Not nullable, so before the other device's Hello arrives this holds the enum's default value
+    /// Not nullable, so before the other device's announce or accept arrives this holds the enum's default value
     /// rather than a marker for "not known yet".
     /// </summary>
     public DeviceType RemoteDeviceType { get; init; }
@@ -73,7 +73,7 @@ public sealed record SessionSnapshot
     public string? SaveFolder { get; init; }
 
     /// <summary>
-    /// Every item that failed, in order. Failures travel in EndBatch, so they arrive only once a
+    /// Every item that failed, in order. The sender fills this when it sends done, so it arrives only once a
     /// batch closes - while a batch is open this is still the previous one, or empty.
     /// </summary>
     public IReadOnlyList<ItemFailure> Failures { get; init; } = [];

@@ -12,9 +12,9 @@ namespace RalleTia.Core.Sessions;
 /// sessions; everything here is the part that used to be duplicated per
 /// direction and drifted until the two stopped behaving alike (the old
 /// transmit session could end in a terminal phase with its watchdog still
-/// armed - plan section 3.1).
+/// armed).
 ///
-/// Invariants: the transport (TCP here, WebUSB in the browser build) is
+/// Invariants: the transport (TCP) is
 /// touched only by the read loop and closure; every state change and every
 /// Changed signal happen on the loop; a session leaves the active phases
 /// through Finish (apply an outcome) or a failure that is first told to the
@@ -24,14 +24,11 @@ namespace RalleTia.Core.Sessions;
 public abstract class TransferSession
 {
     /// <summary>
-    /// Cap on received payload bytes read ahead of the loop. This is the
-    /// queue the old design approached with 1024 frame permits: sixteen
-    /// maximum-size frames is more than twenty of the record's largest
-    /// delta-encoded mappings, and it lives here because the value is the
-    /// session's policy (Connection.cs keeps only the frame-length bound it
+    /// Cap on received payload bytes read ahead of the loop: thirty-two
+    /// maximum-size frames. It lives here because the value is the
+    /// session's policy (the connection keeps only the frame-length bound it
     /// needs before a payload exists to measure). Progress messages are the
-    /// only ones that may be lost under this cap, and the server's snapshot
-    /// polls (HttpServer.cs) read published state rather than the channel.
+    /// only ones that may be lost under this cap.
     /// </summary>
     const long MaxBytesInFlight = 16 * 1024 * 1024;
     /// <summary>
@@ -87,8 +84,7 @@ public abstract class TransferSession
     }
 
     /// <summary>
-    /// External intent (the CLI's signal handling, the browser's carrier
-    /// callbacks): ask the loop to stop. Never closes the socket itself -
+    /// External intent (the user's cancel): ask the loop to stop. Never closes the socket itself -
     /// the loop does, so the peer always sees an ordinary cancel path.
     /// </summary>
     public void Cancel() => Post(new CancelRequested());
@@ -107,7 +103,7 @@ public abstract class TransferSession
                 {
                     // A bug here must end the session rather than the
                     // process: the old receive pump could die silently and
-                    // leave its listener unreachable (plan section 3.3).
+                    // leave its listener unreachable.
                     TransferLog.Error(_logCategory, $"handling {e.GetType().Name} failed: {ex}");
                     Fail(FailureKind.Other, ex.Message);
                     EnterOver();
@@ -183,7 +179,7 @@ public abstract class TransferSession
                         CloseNow();
                         return;
                     case UnknownControlMessage u:
-                        // Forward compatibility (plan section 3.2).
+                        // Forward compatibility.
                         TransferLog.Debug(_logCategory, $"ignoring unknown control type: {u.Type}");
                         return;
                     default:
@@ -251,8 +247,7 @@ public abstract class TransferSession
         Send(new CancelMessage { SessionId = SessionId });
         Update(s => s with { Phase = SessionPhase.Cancelled });
         EnterOver();
-        // Give the cancel message a moment to go out before the socket drops
-        // (the delay was previously an unexplained magic number, section 3.6).
+        // Give the cancel message a moment to go out before the socket drops.
         CloseSoon();
     }
 
@@ -283,14 +278,14 @@ public abstract class TransferSession
             for (;;)
             {
                 await _frameCredits.WaitAsync(token).ConfigureAwait(false);
-                // Back-pressure is on bytes, not frame count (plan 3.3): if
+                // Back-pressure is on bytes, not frame count: if
                 // the loop has not caught up, stop reading and let TCP hold
                 // the peer. The intake reopens when the accounting drops
                 // back under the cap.
                 while (Interlocked.Read(ref _bytesInFlight) > MaxBytesInFlight)
                     await _bytesDrained.WaitAsync(token).ConfigureAwait(false);
                 // The callback captures this local by reference and runs only when the loop has
-                // finished with the frame, after line 289 has set the real length. The frame
+                // finished with the frame, after the assignment below has set the real length. The frame
                 // credit taken above is handed back there, in Consumed, not here.
                 var length = 0;
                 Frame? frame;
@@ -470,7 +465,7 @@ public abstract class TransferSession
     /// <summary>
     /// Progress mutation coalesced to at most one Changed per half a percent
     /// or 50 ms. The snapshot is still updated every call so observers that
-    /// read it themselves (the server's status endpoint) never miss a value.
+    /// read it themselves never miss a value.
     /// </summary>
     protected void UpdateProgress(double progress)
     {
