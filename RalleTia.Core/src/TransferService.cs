@@ -163,7 +163,7 @@ public sealed class TransferService : IDisposable
 
     private bool StopListening(CancellationTokenSource? attempt, string? error)
     {
-        CancellationTokenSource? token;
+        CancellationTokenSource? listening;
         TransferListener? listener;
         IServiceAdvertiser? advertiser;
         lock (_lock)
@@ -175,7 +175,7 @@ public sealed class TransferService : IDisposable
                 return false;
             }
 
-            token = _listening;
+            listening = _listening;
             listener = _listener;
             advertiser = _advertiser;
 
@@ -194,7 +194,7 @@ public sealed class TransferService : IDisposable
 
         // Cancelling wakes a pending RegisterAsync in the owning start, which then disposes what
         // it built.
-        token?.Cancel(); // its registration is disposed by whichever await observes the cancellation
+        listening?.Cancel(); // its registration is disposed by whichever await observes the cancellation
         DisposeAdvertiser(advertiser);
         listener?.Dispose();
         return true;
@@ -364,7 +364,7 @@ public sealed class TransferService : IDisposable
         // later StartBrowsing will not retry.
         try
         {
-            _browser!.Start(_identity.DeviceId);
+            _browser.Start(_identity.DeviceId);
         }
         catch (Exception ex) when (ex is DllNotFoundException or EntryPointNotFoundException)
         {
@@ -386,7 +386,7 @@ public sealed class TransferService : IDisposable
 
         // Stop runs outside the lock, so browser callbacks raised during it cannot deadlock on
         // _lock.
-        _browser!.Stop();
+        _browser.Stop();
     }
 
     public event EventHandler<IReadOnlyList<string>>? LegacyPeersChanged;
@@ -415,7 +415,7 @@ public sealed class TransferService : IDisposable
         StopListening();
         ActiveSend?.Cancel();
         ActiveReceive?.Cancel();
-        _browser!.Dispose();
+        _browser.Dispose();
         _legacyPeers?.Dispose();
     }
 }

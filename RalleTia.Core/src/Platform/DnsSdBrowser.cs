@@ -335,13 +335,12 @@ public sealed partial class DnsSdBrowser : IServiceBrowser
                 FreeNative(operation);
             }, TaskScheduler.Default);
 
-            var reported = operation;
             // A successful resolve that Parse rejected marks the entry ignored rather than
             // counting a miss.
             var ignored = status == 0 && device is null;
             // Reporting runs off the native callback thread, since ResolveFinished takes the lock
             // and raises events.
-            _ = Task.Run(() => Report(reported, device, ignored));
+            _ = Task.Run(() => Report(operation, device, ignored));
         }
         catch (Exception e)
         {

@@ -73,8 +73,8 @@ public sealed record SessionSnapshot
     public string? SaveFolder { get; init; }
 
     /// <summary>
-    /// Every item that failed, in order. The sender fills this when it sends done, so it arrives only once a
-    /// batch closes - while a batch is open this is still the previous one, or empty.
+    /// Every item that failed, in order. The sender fills this when it sends done, so it arrives
+    /// only once a batch closes - while a batch is open this is still the previous one, or empty.
     /// </summary>
     public IReadOnlyList<ItemFailure> Failures { get; init; } = [];
 
