@@ -4,7 +4,3 @@ namespace RalleTia.App.ViewModels;
 /// Omitting Shape yields DeviceShape.Glyph; record equality compares both members.
 /// </summary>
 public sealed record DeviceGlyph(string Glyph, DeviceShape Shape = DeviceShape.Glyph);
-/// <summary>
-/// Token and Title both take part in equality.
-/// </summary>
-public sealed record TokenChoice(string Token, string Title);
