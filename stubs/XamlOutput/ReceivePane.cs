@@ -6,16 +6,9 @@
 
 namespace RalleTia.App.Views;
 
-partial class ReceivePane : global::Microsoft.UI.Xaml.Controls.UserControl,
-    global::Microsoft.UI.Xaml.Markup.IComponentConnector
+partial class ReceivePane : global::Microsoft.UI.Xaml.Controls.UserControl
 {
     private global::Microsoft.UI.Xaml.Controls.ToggleMenuFlyoutItem AskEachTimeItem;
 
     void InitializeComponent() { }
-
-    // The compiler's part implements the connector that ReceivePane.xaml.cs names.
-    public void Connect(int connectionId, object target) { }
-
-    public global::Microsoft.UI.Xaml.Markup.IComponentConnector GetBindingConnector(int connectionId,
-        object target) => null;
 }

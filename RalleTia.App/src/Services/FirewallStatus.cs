@@ -76,7 +76,7 @@ internal static partial class FirewallStatus
 
     // Members up to the last one used, in vtable order; the unused ones only hold their slot.
     [GeneratedComInterface, Guid("98325047-C671-4174-8D81-DEFCD3F03186")]
-    internal partial interface INetFwPolicy2 : IDispatchSlots
+    internal partial interface INetFwPolicy2 : IDispatch
     {
         int CurrentProfileTypes();
         [return: MarshalAs(UnmanagedType.VariantBool)] bool FirewallEnabled(int profile);
@@ -98,23 +98,23 @@ internal static partial class FirewallStatus
     }
 
     [GeneratedComInterface, Guid("9C4C6277-5027-441E-AFAE-CA1F542DA009")]
-    internal partial interface INetFwRules : IDispatchSlots
+    internal partial interface INetFwRules : IDispatch
     {
         void GetCount();
         void Add();
         void Remove();
         void Item();
-        IEnumVariant NewEnum();
+        IEnumVARIANT NewEnum();
     }
 
     [GeneratedComInterface, Guid("00020404-0000-0000-C000-000000000046")]
-    internal partial interface IEnumVariant
+    internal partial interface IEnumVARIANT
     {
         [PreserveSig] int Next(uint count, out Variant item, out uint fetched);
     }
 
     [GeneratedComInterface, Guid("AF230D27-BABA-4E42-ACED-F524F22CFCE2")]
-    internal partial interface INetFwRule : IDispatchSlots
+    internal partial interface INetFwRule : IDispatch
     {
         void GetName();
         void PutName();

@@ -233,9 +233,9 @@ internal static partial class NativeMethods
     private static partial int CoCreateInstance(in Guid clsid, nint outer, uint context, in Guid iid, out nint instance);
 }
 
-/// <summary>The IDispatch slots that come before the members of a dual COM interface; never called.</summary>
+/// <summary>IDispatch, whose slots come before the members of a dual COM interface; never called.</summary>
 [GeneratedComInterface, Guid("00020400-0000-0000-C000-000000000046")]
-internal partial interface IDispatchSlots
+internal partial interface IDispatch
 {
     void GetTypeInfoCount();
     void GetTypeInfo();

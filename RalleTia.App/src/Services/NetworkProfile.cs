@@ -27,20 +27,20 @@ internal static partial class NetworkProfile
 
     // Members up to the last one used, in vtable order; the unused ones only hold their slot.
     [GeneratedComInterface, Guid("DCB00000-570F-4A9B-8D69-199FDBA5723B")]
-    internal partial interface INetworkListManager : IDispatchSlots
+    internal partial interface INetworkListManager : IDispatch
     {
         IEnumNetworks GetNetworks(int flags);
     }
 
     [GeneratedComInterface, Guid("DCB00003-570F-4A9B-8D69-199FDBA5723B")]
-    internal partial interface IEnumNetworks : IDispatchSlots
+    internal partial interface IEnumNetworks : IDispatch
     {
         void GetNewEnum();
         [PreserveSig] int Next(uint count, out INetwork? network, out uint fetched);
     }
 
     [GeneratedComInterface, Guid("DCB00002-570F-4A9B-8D69-199FDBA5723B")]
-    internal partial interface INetwork : IDispatchSlots
+    internal partial interface INetwork : IDispatch
     {
         void GetName();
         void SetName();

@@ -247,18 +247,18 @@ public sealed partial class SessionViewModel : ObservableObject
 
     private static string PeerDenialText(string? reason) => reason switch
     {
-        "userDeclined" => Strings.Get("DeniedDeclined"),
-        "busy" => Strings.Get("DeniedBusy"),
-        "protocol" => Strings.Get("DeniedProtocol"),
-        "notEligible" => Strings.Get("DeniedNotEligible"),
-        "lowDiskSpace" => Strings.Get("DeniedLowDisk"),
+        DenialReasons.UserDeclined => Strings.Get("DeniedDeclined"),
+        DenialReasons.Busy => Strings.Get("DeniedBusy"),
+        DenialReasons.ProtocolMismatch => Strings.Get("DeniedProtocol"),
+        DenialReasons.NotEligible => Strings.Get("DeniedNotEligible"),
+        DenialReasons.LowDiskSpace => Strings.Get("DeniedLowDisk"),
         _ => Strings.Get("DeniedGeneric")
     };
 
     private static string? OwnDenialText(string? reason) => reason switch
     {
-        "protocol" => Strings.Get("DeniedProtocol"),
-        "lowDiskSpace" => Strings.Get("OwnDeniedLowDisk"),
+        DenialReasons.ProtocolMismatch => Strings.Get("DeniedProtocol"),
+        DenialReasons.LowDiskSpace => Strings.Get("OwnDeniedLowDisk"),
         _ => null
     };
 }

@@ -31,15 +31,15 @@ public sealed partial class DeviceIcon : UserControl
     private void Apply()
     {
         // A null Device shows a default glyph, so the icon is never blank.
-        var info = Device ?? new DeviceGlyph("\uF5EB", DeviceShape.Glyph);
-        var glyph = info.Shape == DeviceShape.Glyph;
+        var info = Device ?? new DeviceGlyph(Glyphs.DevicePhoneLaptop, DeviceShape.Glyph);
+        var showsGlyph = info.Shape == DeviceShape.Glyph;
         Glyph.Glyph = info.Glyph;
         Glyph.FontSize = FontSize;
-        Glyph.Visibility = glyph ? Visibility.Visible : Visibility.Collapsed;
+        Glyph.Visibility = showsGlyph ? Visibility.Visible : Visibility.Collapsed;
         // The shape box is square at the font size, so shapes match the glyph size; for example,
         // 32 gives 32 by 32.
         ShapeBox.Width = ShapeBox.Height = FontSize;
-        ShapeBox.Visibility = glyph ? Visibility.Collapsed : Visibility.Visible;
+        ShapeBox.Visibility = showsGlyph ? Visibility.Collapsed : Visibility.Visible;
 
         // Only the path matching the shape is shown; any other shape leaves the box visible but
         // empty.

@@ -2,7 +2,7 @@ using Microsoft.UI.Xaml.Controls;
 
 namespace RalleTia.App.Views;
 
-public sealed partial class ReceivePane : UserControl, Microsoft.UI.Xaml.Markup.IComponentConnector
+public sealed partial class ReceivePane : UserControl
 {
     public ReceivePane()
     {
