@@ -41,7 +41,7 @@ public partial class App : Application
             TransferLog.Error("app", $"unhandled: {e.Message}{Environment.NewLine}{e.Exception}");
         AppDomain.CurrentDomain.UnhandledException += (_, e) =>
             TransferLog.Error("app", e.IsTerminating ? $"unhandled (terminating): {e.ExceptionObject}" : $"unhandled: {e.ExceptionObject}");
-        System.Threading.Tasks.TaskScheduler.UnobservedTaskException += (_, e) =>
+        TaskScheduler.UnobservedTaskException += (_, e) =>
         {
             TransferLog.Error("app", $"unobserved task exception: {e.Exception.Flatten()}");
             // Marking it observed keeps the exception from escalating once it has been logged.
@@ -54,8 +54,8 @@ public partial class App : Application
         // The sink is set first so that every later start-up step, including stale folder
         // clean-up, is written to the log file.
         TransferLog.SetSink(new FileLogSink(AppPaths.LogDirectory).Write);
-        var v = typeof(App).Assembly.GetName().Version;
-        TransferLog.Info("app", $"NorroVan Transfer {v} ({Distribution.Description}) starting on {LocalIdentity.OsDescription()}");
+        var version = typeof(App).Assembly.GetName().Version;
+        TransferLog.Info("app", $"NorroVan Transfer {version} ({Distribution.Description}) starting on {LocalIdentity.OsDescription()}");
         TransferLog.Info("app", $"logs in {PackageFolders.Physical(AppPaths.LogDirectory)}");
         // Clean up temporary folders left over from an unexpected quit.
         TempFolders.CleanUpStale();
@@ -65,9 +65,8 @@ public partial class App : Application
         var trust = new TrustStore(AppPaths.TrustedDevicesFile);
         // If the key could not be persisted, a fresh one lives for this launch only, and the
         // fingerprint will differ next time.
-        var (k, persisted) = IdentityKeyStore.LoadOrCreate(AppPaths.IdentityKeyFile);
-        var who = LocalIdentity.ComputerName();
-        var id = new LocalIdentity(store.Current.DeviceId, who, LocalIdentity.OsDescription(), k, persisted)
+        var (key, persisted) = IdentityKeyStore.LoadOrCreate(AppPaths.IdentityKeyFile);
+        var id = new LocalIdentity(store.Current.DeviceId, LocalIdentity.ComputerName(), LocalIdentity.OsDescription(), key, persisted)
         {
             Form = Chassis.LocalForm(),
         };

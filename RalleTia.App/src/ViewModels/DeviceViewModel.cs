@@ -37,8 +37,8 @@ public sealed partial class DeviceViewModel : ObservableObject
     public string Name => Device.Name;
     public string Code => HasCode ? Device.Fingerprint.ToUpperInvariant() : " ";
 
-    /// <summary>Whether this device has a hashtag. Without one, Code is a single space that keeps the tile's
-    /// height, so a hashtag appearing later cannot shift the list.</summary>
+    /// <summary>Whether this device has a code. Without one, Code is a single space that keeps the tile's
+    /// height, so a code appearing later cannot shift the list.</summary>
     public bool HasCode => Device.Fingerprint.Length > 0;
     public double CodeOpacity => HasCode ? 1 : 0;
 
@@ -62,9 +62,9 @@ public sealed partial class DeviceViewModel : ObservableObject
     {
         get
         {
-            // Say the hashtag is a spoken word — left alone, UIA reads the line as hexadecimal ("four zero nine…").
+            // Say the code is a spoken word — left alone, UIA reads the line as hexadecimal ("four zero nine…").
             string name = HasCode ? $"{Name}, {Strings.Get("CodeWord")} {Code}" : Name;
-            // The update notice follows the name and hashtag so screen readers give the same
+            // The update notice follows the name and code so screen readers give the same
             // warning the tooltip shows.
             return NeedsUpdate ? $"{name}. {Strings.Get("UpdateDeviceMessage")}" : name;
         }

@@ -20,22 +20,22 @@ public sealed partial class SettingsViewModel : ObservableObject
     public static IReadOnlyList<TokenChoice> FolderTokens { get; } = Choices(NameTokens.FolderMenu);
 
     public string[] SubfolderChoices { get; } =
-        [RalleTia.App.Services.Strings.Get("SubfolderNone"), "2026", "2026.07", "2026.07.14", "2026\\07", "2026\\07.14", "2026\\07\\14", RalleTia.App.Services.Strings.Get("CustomChoice")];
+        [Strings.Get("SubfolderNone"), "2026", "2026.07", "2026.07.14", "2026\\07", "2026\\07.14", "2026\\07\\14", Strings.Get("CustomChoice")];
 
     public string[] StyleChoices { get; } =
     [
-        RalleTia.App.Services.Strings.Get("StyleFilename"),
-        RalleTia.App.Services.Strings.Get("StyleDateTime"),
-        RalleTia.App.Services.Strings.Get("StyleSequential"),
-        RalleTia.App.Services.Strings.Get("CustomChoice")
+        Strings.Get("StyleFilename"),
+        Strings.Get("StyleDateTime"),
+        Strings.Get("StyleSequential"),
+        Strings.Get("CustomChoice")
     ];
 
     public string[] DigitChoices { get; } =
-        [RalleTia.App.Services.Strings.Get("NoPadding"), "01", "001", "0001", "00001", "000001"];
+        [Strings.Get("NoPadding"), "01", "001", "0001", "00001", "000001"];
 
     public ObservableCollection<TrustedDeviceViewModel> TrustedDevices { get; } = new();
-    public string AppName { get; } = RalleTia.App.Services.Strings.Get("AppDisplayName");
-    public string VersionText { get; } = RalleTia.App.Services.Strings.Format(
+    public string AppName { get; } = Strings.Get("AppDisplayName");
+    public string VersionText { get; } = Strings.Format(
         "AboutVersionFormat",
         (typeof(SettingsViewModel).Assembly.GetName().Version ?? new Version(0, 0, 0)).ToString(3));
     public Func<string, Task<string?>>? ChooseFolder { get; set; }
@@ -98,7 +98,7 @@ public sealed partial class SettingsViewModel : ObservableObject
     /// string.
     /// </summary>
     private static List<TokenChoice> Choices(IReadOnlyList<string> tokens) =>
-        tokens.Select(token => token is null ? null! : new TokenChoice(token, RalleTia.App.Services.Strings.Get("Token" + NameTokens.Name(token)))).ToList();
+        tokens.Select(token => token is null ? null! : new TokenChoice(token, Strings.Get("Token" + NameTokens.Name(token)))).ToList();
 
     /// <summary>
     /// Appends to the live text, so a token inserted mid-edit keeps what the user has typed and
@@ -164,7 +164,6 @@ public sealed partial class SettingsViewModel : ObservableObject
             var folders = format == SubfolderFormat.Custom
                 ? ImportManager.RenderFolderTemplate(LiveSubfolderTemplate, template => NameTokens.Render(template, samples))
                 : ImportManager.SubfolderLevels(format, capture);
-            string fileName;
             var styleValue = (FileNameStyle)StyleIndex;
             string name = styleValue switch
             {
@@ -175,8 +174,8 @@ public sealed partial class SettingsViewModel : ObservableObject
             };
             // The preview goes through the same file-name sanitising as real files, so characters
             // that are invalid in names show up as they will be saved.
-            fileName = RalleTia.Core.Receive.PathSafety.SafeFileBaseName(name, ".HEIC") + ".HEIC";
-            return RalleTia.App.Services.Strings.Format("ExampleFormat", System.IO.Path.Combine([.. folders, fileName]));
+            var fileName = PathSafety.SafeFileBaseName(name, ".HEIC") + ".HEIC";
+            return Strings.Format("ExampleFormat", Path.Combine([.. folders, fileName]));
         }
     }
 

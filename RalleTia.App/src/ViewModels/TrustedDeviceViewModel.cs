@@ -1,6 +1,3 @@
-using System.Net.NetworkInformation;
-using CommunityToolkit.Mvvm.ComponentModel;
-using CommunityToolkit.Mvvm.Input;
 using RalleTia.App.Services;
 using RalleTia.Core.Identity;
 

@@ -8,7 +8,6 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
-using Microsoft.UI.Xaml.Shapes;
 using Windows.ApplicationModel.DataTransfer;
 using Windows.Storage;
 
@@ -73,7 +72,7 @@ public sealed partial class SendPane : UserControl
         {
             await this.ViewModel.StageDroppedAsync(await DroppedItemsAsync(e));
         }
-        catch (System.Exception ex)
+        catch (Exception ex)
         {
             TransferLog.Error("ui", $"staging the dropped items failed: {ex}");
         }
@@ -113,7 +112,7 @@ public sealed partial class SendPane : UserControl
         {
             await this.ViewModel.StageDroppedAsync(await DroppedItemsAsync(e));
         }
-        catch (System.Exception ex)
+        catch (Exception ex)
         {
             TransferLog.Error("ui", $"staging the dropped items failed: {ex}");
         }
@@ -125,7 +124,7 @@ public sealed partial class SendPane : UserControl
     /// drag is over.
     /// </summary>
     public Brush DropZoneBorder(bool hasStaged)
-        => (Brush)Microsoft.UI.Xaml.Application.Current.Resources[hasStaged
+        => (Brush)Application.Current.Resources[hasStaged
             ? "ControlStrongStrokeColorDefaultBrush"
             : "SubtleFillColorTransparentBrush"];
 
@@ -134,7 +133,7 @@ public sealed partial class SendPane : UserControl
         // Switching the highlight off falls back to the brush that depends on whether anything is
         // staged, rather than a fixed brush.
         this.DropZone.BorderBrush = on
-            ? (Brush)Microsoft.UI.Xaml.Application.Current.Resources["AccentFillColorDefaultBrush"]
+            ? (Brush)Application.Current.Resources["AccentFillColorDefaultBrush"]
             : this.DropZoneBorder(this.ViewModel.HasStaged);
         // The thicker accent border stands in for the dashed outline, which is hidden while the
         // highlight is on.
@@ -187,7 +186,7 @@ public sealed partial class SendPane : UserControl
             // closes the app.
             await this.ViewModel.SendToDeviceCommand.ExecuteAsync(device);
         }
-        catch (System.Exception ex)
+        catch (Exception ex)
         {
             TransferLog.Error("ui", $"send to {device.Name} failed to start: {ex}");
         }
@@ -209,7 +208,7 @@ public sealed partial class SendPane : UserControl
         e.DragUIOverride.Caption = Strings.Format("DropCaptionSendFormat", device.Name);
         if (sender is Control tile)
         {
-            tile.BorderBrush = (Brush)Microsoft.UI.Xaml.Application.Current.Resources["AccentFillColorDefaultBrush"];
+            tile.BorderBrush = (Brush)Application.Current.Resources["AccentFillColorDefaultBrush"];
         }
         // A drag never reads as adding to the staging.
         this.SetDropHighlight(false);
@@ -243,7 +242,7 @@ public sealed partial class SendPane : UserControl
         {
             await this.ViewModel.SendDroppedAsync(await DroppedItemsAsync(e), device);
         }
-        catch (System.Exception ex)
+        catch (Exception ex)
         {
             TransferLog.Error("ui", $"send to {device.Name} failed to start: {ex}");
         }
@@ -258,7 +257,7 @@ public sealed partial class SendPane : UserControl
     {
         if (!e.DataView.Contains(StandardDataFormats.StorageItems))
         {
-            return System.Array.Empty<IStorageItem>();
+            return Array.Empty<IStorageItem>();
         }
         // The deferral keeps the drag data readable across the await. Finally completes it, even
         // when reading fails.
@@ -267,12 +266,12 @@ public sealed partial class SendPane : UserControl
         {
             return await e.DataView.GetStorageItemsAsync();
         }
-        catch (System.Exception ex)
+        catch (Exception ex)
         {
             TransferLog.Error("ui", $"drop: {ex.Message}");
             // A failed read gives an empty list, so callers stage or send nothing instead of
             // throwing.
-            return System.Array.Empty<IStorageItem>();
+            return Array.Empty<IStorageItem>();
         }
         finally
         {

@@ -28,24 +28,24 @@ public sealed partial class SettingsWindow : Window
         ViewModel = App.CreateSettingsViewModel();
         ViewModel.ChooseFolder = suggested =>
             FolderPicking.ChooseAsync(this, null,
-                Services.Strings.Get("ChooseButton"), suggested);
+                Strings.Get("ChooseButton"), suggested);
 
         InitializeComponent();
 
-        Title = Services.Strings.Get("SettingsWindowTitle");
+        Title = Strings.Get("SettingsWindowTitle");
         ExtendsContentIntoTitleBar = true;
         SetTitleBar(SettingsTitleBar);
         SystemBackdrop = new MicaBackdrop();
         Backdrops.FallBackWithoutMica(Root);
 
-        AppWindow.SetIcon(System.IO.Path.Combine(AppContext.BaseDirectory, "Assets", "AppIcon.ico"));
+        AppWindow.SetIcon(Path.Combine(AppContext.BaseDirectory, "Assets", "AppIcon.ico"));
         // The size is given in device pixels, so it is scaled by hand.
-        ApplySize(Services.NativeMethods.SystemScale());
+        ApplySize(NativeMethods.SystemScale());
         Root.Loaded += (_, _) =>
         {
             // First open on the window's own display, which can scale differently.
             if (Root.XamlRoot is { } xamlRoot && Math.Abs(xamlRoot.RasterizationScale -
-                    Services.NativeMethods.SystemScale()) > 0.01)
+                    NativeMethods.SystemScale()) > 0.01)
                 ApplySize(xamlRoot.RasterizationScale);
         };
 
@@ -90,7 +90,7 @@ public sealed partial class SettingsWindow : Window
     }
 
     private static MenuFlyout TokenMenu(
-        System.Collections.Generic.IReadOnlyList<TokenChoice> tokens, Action<string> insert)
+        IReadOnlyList<TokenChoice> tokens, Action<string> insert)
     {
         MenuFlyout menu = new() { Placement = FlyoutPlacementMode.BottomEdgeAlignedLeft };
         foreach (TokenChoice token in tokens)

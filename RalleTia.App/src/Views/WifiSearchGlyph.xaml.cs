@@ -1,7 +1,6 @@
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Media;
-using Microsoft.UI.Xaml.Shapes;
 
 namespace RalleTia.App.Views;
 
@@ -33,10 +32,10 @@ public sealed partial class WifiSearchGlyph : UserControl
 
     private void Update()
     {
-        Brush color = (Brush)Microsoft.UI.Xaml.Application.Current.Resources[IsSearching ? "AccentTextFillColorPrimaryBrush" : "TextFillColorTertiaryBrush"];
-        Dot.Fill = color;
+        Brush brush = (Brush)Application.Current.Resources[IsSearching ? "AccentTextFillColorPrimaryBrush" : "TextFillColorTertiaryBrush"];
+        Dot.Fill = brush;
         foreach (var arc in new[] { Arc1, Arc2, Arc3 })
-            arc.Stroke = color;
+            arc.Stroke = brush;
 
         // Update can run from a property change before the control is in the tree; the Loaded
         // handler covers that case.
