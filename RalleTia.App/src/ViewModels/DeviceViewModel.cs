@@ -62,7 +62,7 @@ public sealed partial class DeviceViewModel : ObservableObject
     {
         get
         {
-            // Say the code is a spoken word — left alone, UIA reads the line as hexadecimal ("four zero nine…").
+            // The code is introduced by a spoken word, so screen readers say what its five characters are.
             string name = HasCode ? $"{Name}, {Strings.Get("CodeWord")} {Code}" : Name;
             // The update notice follows the name and code so screen readers give the same
             // warning the tooltip shows.
